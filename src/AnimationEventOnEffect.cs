@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AnimationEventOnEffect : MonoBehaviour
+{
+	void OnEffect(int SkillID)
+	{
+	}
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using NGE.Network;
+using System.IO;
+using UnityEngine;
+
+public class TCPConnect
+{
+    private const int BufferSize = 1024 * 32;
+    private Socket m_connect = null;
+
+	public delegate void NetCallback();
+	public delegate void ReceiveDataCallback(MsgInfo packet);
+	public NetCallback OnNetConnected;
+	public NetCallback OnNetConnectFail;
+	public NetCallback OnNetDisconnect;
+	public NetCallback OnNetClosed;
+
+	public TCPConnect(){
+	}
+
+    public ENNetState NetState { get; private set; }
+    private ENNetState m_newState { get; set; }
+
+    private void ChangeState(ENNetState newState)
+    {
+        m_newState = newState;
+    }
+
+    public void ChangeState_FixedUpdate()
+    {
+        if (NetState == m_newState)
+            return;
+
+        try {
+            NetState = m_newState;
+            switch (NetState)
+            {
+                case ENNetState.enNone: break;
+                case ENNetState.enConnected:
+                    {
+                        if(OnNetConnected != null)
+                        {
+                            OnNetConnected();
+
+                            Receive(0);
+                        }
+                    }
+                    break;
+                case ENNetState.enConnectFail:
+                    {
+                        if(OnNetConnectFail != null)
+                            OnNetConnectFail();
+                    }
+                    break;
+                case ENNetState.enDisconnected:
+                    {
+                        if(OnNetDisconnect != null)
+                            OnNetDisconnect();
+                    }
+                    break;
+                case ENNetState.enClosed:
+                    {
+                        if(OnNetClosed != null) 
+                            OnNetClosed();
+                    }
+                    break;
+
+                default:
+                    break;
+            }
+        }
+        catch (Exception ex)
+        {
+			Debug.LogError(ex);
+        }
+    }
+
+    public void Connect(string hostName, int port)
+    {
+		Debug.Log(hostName + ":" + port);
+
+        ChangeState(ENNetState.enNone);
+
+        IPAddress[] ips = Dns.GetHostAddresses(hostName);
+
+        foreach (IPAddress ip in ips)
+        {
+            Connect_impl(ip, port);
+            break;
+        }
+    }
+
+    private void Connect_impl(IPAddress addr, int port)
+    {
+        CreateConnect();
+
+        IAsyncResult ret = m_connect.BeginConnect(new IPEndPoint(addr, port), new AsyncCallback(OnConnected), m_connect);
+
+        bool success = ret.AsyncWaitHandle.WaitOne(5 * 1000, true);
+        if (!success) // success == false -> not connected
+        {
+            m_connect.Close();
+			Debug.Log("Failed to Connect server.");
+
+            ChangeState(ENNetState.enConnectFail);
+        }
+    }
+
+    private void OnConnected(IAsyncResult rs)
+    {
+        try
+        {
+            Socket socket = rs.AsyncState as Socket;
+            if (null != socket)
+                socket.EndConnect(rs);
+
+            ChangeState(ENNetState.enConnected);
+        }
+        catch (Exception ex)
+        {
+			ChangeState(ENNetState.enDisconnected);
+			CloseConnect ();
+	
+			Debug.LogError(ex);
+        }
+    }
+
+	private int m_bufferOffset; //0 !! m_receiveBuffer.Length - 1
+	public ReceiveDataCallback OnReceiveDataCall;
+	private byte[] m_receiveBuffer = new byte[BufferSize];
+
+    private void Receive(int offset)
+    {
+		Receive_impl(m_receiveBuffer, offset, BufferSize);
+    }
+
+    private void Receive_impl(byte[] data, int offset, int count)
+    {
+		try
+		{
+			if (null == m_connect)
+				return;
+			
+			if (ENNetState.enConnected != NetState)
+				return;
+			
+			m_connect.BeginReceive(data, offset, count - offset, SocketFlags.None, new AsyncCallback(OnReceived), m_connect);
+        }
+        catch (Exception ex)
+        {
+			ChangeState(ENNetState.enDisconnected);
+			CloseConnect();
+
+			Debug.LogError(ex);
+        }
+    }
+
+    private void OnReceived(IAsyncResult rs)
+    {
+		try {
+			Socket socket = rs.AsyncState as Socket;
+			if (null == socket)
+				return;
+	
+			int count = socket.EndReceive(rs) + m_bufferOffset;
+			int work_length = OnReceiveData(m_receiveBuffer, count);
+
+			m_bufferOffset = count - work_length;
+			Array.Copy(m_receiveBuffer, work_length, m_receiveBuffer, 0, m_bufferOffset);
+
+			Receive(m_bufferOffset);
+        }
+        catch (Exception ex)
+        {
+			ChangeState(ENNetState.enDisconnected);
+			CloseConnect();
+
+			Debug.LogError(ex);
+        }
+    }
+
+	private int OnReceiveData(byte[] buffer, int length)
+	{
+		short sParams = 0, sPackName = 0;
+		int iPackType = 0;
+        int iPointer = 0; //처리된 버퍼길이
+        byte[] m_Data = new byte[Packet.HeaderSize];
+
+
+		while (true)
+		{
+            if( (length - iPointer) <= Packet.HeaderSize)   //처리할 수 있는 데이터가 정보길이보다 작을때 stop
+                break;
+            
+            Array.Copy(buffer, iPointer, m_Data, 0, Packet.HeaderSize);
+        
+            RC4Encrypt currentRecvRC4 = new RC4Encrypt(CryptoTools.m_recvRC4);
+            byte[] byMsg = CryptoTools.DecryptMessage(currentRecvRC4, m_Data);
+
+            //Deserialzie for message type
+            using (MemoryStream memory = new MemoryStream(byMsg, 0, byMsg.Length))
+            using (BinaryReader br = new BinaryReader(memory))
+            {
+                try
+                {
+                    sParams = br.ReadInt16();
+                    sPackName = br.ReadInt16();
+                    iPackType = br.ReadInt32();
+                }
+                catch (Exception ex)
+                {
+					Debug.LogError(ex);
+                }
+            }
+
+            //패킷 길이가 수신된 길이보다 클때 처리하지 않고 stop
+            if (length - iPointer < sParams)
+                break;
+
+            CryptoTools.m_recvRC4 = new RC4Encrypt(currentRecvRC4);
+
+            byte[] _msg = new byte[sParams - Packet.HeaderSize];
+            System.Array.Copy(buffer, iPointer + Packet.HeaderSize, _msg, 0, sParams - Packet.HeaderSize);
+
+            byte[] xPacket = CryptoTools.DecryptMessage(_msg);
+
+            MsgInfo packet = new MsgInfo(sPackName, iPackType, xPacket);
+			if(OnReceiveDataCall != null) OnReceiveDataCall(packet);
+
+            iPointer = iPointer + sParams;
+		}			
+
+        return iPointer;
+	}
+
+
+
+    public ENNetState Send(byte[] msgBytes, Int16 msgType)
+    {
+        try
+        {
+            if (null == m_connect)
+            {
+                return ENNetState.enClosed;
+            }
+
+            if (ENNetState.enConnected != NetState)
+            {
+                return NetState;
+            }
+
+            Packet ms = new Packet((int)msgType);
+            ms.Writer.Write(msgBytes);
+
+            byte[] byData = ms.ToArray();
+
+            if (0 < msgType)
+            {
+                byte[] sendRC = CryptoTools.EncryptMessage(byData, Packet.HeaderSize);
+
+                m_connect.BeginSend(sendRC, 0, sendRC.Length, SocketFlags.None, new AsyncCallback(OnSended), m_connect);
+            }
+            else
+            {
+				m_connect.BeginSend(byData, 0, byData.Length, SocketFlags.None, new AsyncCallback(OnSended), m_connect);
+            }
+        }
+        catch (Exception ex)
+        {
+			ChangeState(ENNetState.enDisconnected);
+			CloseConnect();
+
+			Debug.LogError(ex);
+        }
+
+        return NetState;
+    }
+
+
+	private void OnSended(IAsyncResult rs)
+	{
+		try {
+			Socket socket = rs.AsyncState as Socket;
+			if (null == socket) {
+				Debug.Log ("TCPConnect OnSended Socket is null");
+				return;
+			}
+				
+			int count = socket.EndSend (rs);
+		}
+		catch(Exception ex)
+		{
+			ChangeState(ENNetState.enDisconnected);
+			CloseConnect();
+
+			Debug.LogError(ex);
+		}
+	}
+
+
+    private void CreateConnect()
+    {
+        CloseConnect();
+
+        m_connect = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        m_connect.Blocking = false;
+    }
+
+    public void Close()
+    {
+        ChangeState(ENNetState.enClosed);
+       
+        CloseConnect();
+    }
+
+    private void CloseConnect()
+    {
+        if (null != m_connect)
+        {
+            try { m_connect.Shutdown(SocketShutdown.Both); }
+            catch (Exception ex) { Debug.LogError(ex); }
+
+            try { m_connect.Close(); }
+            catch (Exception ex) { Debug.LogError(ex); }
+
+            m_connect = null;
+        }
+    }
+
+}
