@@ -164,7 +164,14 @@ public class TCPConnect
 			if (null == socket)
 				return;
 	
-			int count = socket.EndReceive(rs) + m_bufferOffset;
+			int received = socket.EndReceive(rs);
+			if (received == 0)
+			{
+				ChangeState(ENNetState.enDisconnected);
+				CloseConnect();
+				return;
+			}
+			int count = received + m_bufferOffset;
 			int work_length = OnReceiveData(m_receiveBuffer, count);
 
 			m_bufferOffset = count - work_length;
@@ -191,7 +198,7 @@ public class TCPConnect
 
 		while (true)
 		{
-            if( (length - iPointer) <= Packet.HeaderSize)   //처리할 수 있는 데이터가 정보길이보다 작을때 stop
+            if( (length - iPointer) < Packet.HeaderSize)   //처리할 수 있는 데이터가 정보길이보다 작을때 stop
                 break;
             
             Array.Copy(buffer, iPointer, m_Data, 0, Packet.HeaderSize);

@@ -1,0 +1,6 @@
+// Replaces NGUI's LanguageSelection: the marker component of a language list.
+using UnityEngine;
+
+public class LanguageSelection : MonoBehaviour
+{
+}

@@ -1,0 +1,19 @@
+-- The tests' CSProtocol/ClientNet table: records what ClientNet calls back.
+local ClientNet = { connected = 0, failed = 0, timers = 0, messages = {} }
+
+function ClientNet:OnNetConnected() self.connected = self.connected + 1 end
+function ClientNet:OnNetConnectFail() self.failed = self.failed + 1 end
+function ClientNet:OnNetTimer() self.timers = self.timers + 1 end
+
+-- msgBytes comes as a sequence of byte values; kept as a string
+function ClientNet:OnProcessMessage(msgType, msgBytes)
+    self.messages[#self.messages + 1] = { msgType, string.char(table.unpack(msgBytes)) }
+end
+
+-- connected, failed, timers, message count, then type and body of message i
+function ClientNet:State(i)
+    local m = self.messages[i] or {}
+    return self.connected, self.failed, self.timers, #self.messages, m[1], m[2]
+end
+
+return ClientNet
