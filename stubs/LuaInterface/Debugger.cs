@@ -1,16 +1,6 @@
 // Stand-in for uLua's Debugger: composite-format logging onto UnityEngine.Debug.
 public static class Debugger
 {
-    public static void Log(string format, params object[] args)
-    {
-        UnityEngine.Debug.Log(Format(format, args));
-    }
-
-    public static void LogWarning(string format, params object[] args)
-    {
-        UnityEngine.Debug.LogWarning(Format(format, args));
-    }
-
     public static void LogError(string format, params object[] args)
     {
         UnityEngine.Debug.LogError(Format(format, args));

@@ -10,7 +10,6 @@ public class UIWidget : MonoBehaviour
 
     public float alpha
     {
-        get { return color.a; }
         set { color.a = value; }
     }
 }

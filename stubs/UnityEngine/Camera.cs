@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public Camera()
         {
-            cullingMask = -1;
             fieldOfView = 60f;
             orthographicSize = 5f;
         }
@@ -44,8 +43,6 @@ namespace UnityEngine
         }
 
         public int cullingMask { get; set; }
-
-        public float depth { get; set; }
 
         public float fieldOfView { get; set; }
 

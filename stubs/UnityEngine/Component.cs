@@ -1,7 +1,5 @@
 // Stand-in for Unity's Component and Behaviour: something attached to a GameObject; a Behaviour can
 // be switched off with enabled.
-using System;
-
 namespace UnityEngine
 {
     public partial class Component : Object
@@ -24,34 +22,14 @@ namespace UnityEngine
             set { m_gameObject.name = value; }
         }
 
-        public Component GetComponent(Type type)
-        {
-            return m_gameObject.GetComponent(type);
-        }
-
         public T GetComponent<T>()
         {
             return m_gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(string type)
-        {
-            return m_gameObject.GetComponent(type);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return m_gameObject.GetComponents(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return m_gameObject.GetComponents<T>();
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return m_gameObject.GetComponentInChildren(type);
         }
 
         public T GetComponentInChildren<T>()
@@ -62,11 +40,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return m_gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return m_gameObject.GetComponentsInChildren<T>();
         }
 
         /// <summary>

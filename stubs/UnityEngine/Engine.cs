@@ -82,7 +82,6 @@ namespace UnityEngine
                 }
             }
             s_pendingDestroy.Clear();
-            Input.EndFrame();
             if (Paced)
             {
                 double elapsed = (double)(System.Diagnostics.Stopwatch.GetTimestamp() - frameStart) / System.Diagnostics.Stopwatch.Frequency;
@@ -118,30 +117,6 @@ namespace UnityEngine
         public static void Pause(bool paused)
         {
             Broadcast("OnApplicationPause", paused);
-        }
-
-        /// <summary>
-        /// Destroys every scene object, forgets coroutines, Invokes, pending operations, loaded
-        /// resources, key state and the quit request, and sets the clock back to frame 0.
-        /// </summary>
-        public static void Reset()
-        {
-            foreach (GameObject go in GameObject.s_scene.ToArray())
-            {
-                if (go && (object)go.transform.parent == null)
-                {
-                    go.DestroyNow();
-                }
-            }
-            s_behaviours.Clear();
-            s_coroutines.Clear();
-            s_invokes.Clear();
-            s_pendingDestroy.Clear();
-            s_operations.Clear();
-            Resources.ClearCache();
-            Input.Clear();
-            Time.Reset();
-            QuitRequested = false;
         }
 
         internal static void Register(Component c)

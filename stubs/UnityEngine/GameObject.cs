@@ -15,11 +15,6 @@ namespace UnityEngine
         internal bool m_inScene;
         Transform m_transform;
 
-        public GameObject()
-            : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
             : this(name, true)
         {

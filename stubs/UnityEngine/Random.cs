@@ -1,4 +1,4 @@
-// Stand-in for Unity's Random: integer Range excludes max, float Range and value include it.
+// Stand-in for Unity's Random: integer Range excludes max.
 namespace UnityEngine
 {
     public static class Random
@@ -13,11 +13,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : s_random.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)s_random.NextDouble() * (max - min);
         }
     }
 }

@@ -44,11 +44,5 @@ namespace UnityEngine
         {
             return s_time + 1e-4 >= moment;
         }
-
-        internal static void Reset()
-        {
-            s_time = 0;
-            frameCount = 0;
-        }
     }
 }

@@ -35,16 +35,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform root
-        {
-            get { return (object)m_parent == null ? this : m_parent.root; }
-        }
-
-        public int childCount
-        {
-            get { return m_children.Count; }
-        }
-
         public Vector3 localPosition
         {
             get { return m_localPosition; }
@@ -80,31 +70,14 @@ namespace UnityEngine
             get { return (object)m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 localEulerAngles
         {
             get { return m_localRotation.eulerAngles; }
-            set { m_localRotation = Quaternion.Euler(value); }
         }
 
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
         }
 
         public Vector3 TransformPoint(Vector3 position)
@@ -117,25 +90,6 @@ namespace UnityEngine
         {
             Vector3 p = (object)m_parent == null ? position : m_parent.InverseTransformPoint(position);
             return Divide(Quaternion.Inverse(m_localRotation) * (p - m_localPosition), m_localScale);
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 direction = worldPosition - position;
-            if (direction.sqrMagnitude > 0f)
-            {
-                rotation = Quaternion.LookRotation(direction);
-            }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return m_children[index];
         }
 
         /// <summary>

@@ -5,7 +5,6 @@
 using System;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -23,7 +22,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
                 Task.Run(() => FetchHttp(url));
@@ -37,8 +35,6 @@ namespace UnityEngine
                 Finish(null, url + " malformed");
             }
         }
-
-        public string url { get; private set; }
 
         public bool isDone
         {
@@ -64,11 +60,6 @@ namespace UnityEngine
         public byte[] bytes
         {
             get { return m_isDone ? m_bytes : new byte[0]; }
-        }
-
-        public string text
-        {
-            get { return Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); }
         }
 
         public string error
