@@ -428,7 +428,7 @@ public class ResMgr
 
         try
         {
-			using (FileStream fs = new FileStream ("Assets/Lua/" + fileName + ".lua", FileMode.Open))
+			using (FileStream fs = new FileStream ("Assets/Lua/" + fileName.Replace("\\", "/") + ".lua", FileMode.Open))
 			{
                 byte[] bytes = new byte[(int)fs.Length];
                 fs.Read(bytes, 0, (int)bytes.Length);

@@ -98,21 +98,12 @@ public class NetworkTests
         Assert.Equal(0, Number(net, 0, 1));
     }
 
-    // Loads the test's CSProtocol/ClientNet table into ClientNet.Instance, after closing what the
+    // Loads the test's CSProtocol/ClientNet table (tests/data/Assets/Lua) into ClientNet.Instance, after closing what the
     // instance had open and emptying its cache (it outlives connections), and points it at port.
     static LuaTable Init(int port)
     {
         Close();
-        ReadLuaFile load = LuaStatic.Load;
-        LuaStatic.Load = name => File.ReadAllBytes(Path.Combine(TestHost.Root, "tests/data/Lua", name.EndsWith(".lua") ? name : name + ".lua"));
-        try
-        {
-            Run("ClientNet.Instance:ClearCacheMsg() ClientNet.Instance:Init() ClientNet.Instance:SetServerInfo('127.0.0.1', " + port + ")");
-        }
-        finally
-        {
-            LuaStatic.Load = load;
-        }
+        Run("ClientNet.Instance:ClearCacheMsg() ClientNet.Instance:Init() ClientNet.Instance:SetServerInfo('127.0.0.1', " + port + ")");
         return ClientNet.Instance.LuaObj;
     }
 

@@ -18,13 +18,7 @@ public class StartFlowTests
     static string RunExample(string[] settings, params string[] steps)
     {
         string dir = Path.Combine(Path.GetTempPath(), "start-flow-" + Guid.NewGuid().ToString("N"));
-        string assets = Path.Combine(TestHost.Root, "Assets");
-        foreach (string file in Directory.GetFiles(assets, "*", SearchOption.AllDirectories))
-        {
-            string target = Path.Combine(dir, "Assets", Path.GetRelativePath(assets, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(target));
-            File.Copy(file, target);
-        }
+        TestHost.CopyTree(Path.Combine(TestHost.Root, "Assets"), Path.Combine(dir, "Assets"));
         string config = Path.Combine(dir, "Assets/Resources/SDKConfig.txt");
         File.WriteAllLines(config, File.ReadAllLines(config).Select(line =>
             settings.FirstOrDefault(s => line.StartsWith(s.Substring(0, s.IndexOf('=') + 1))) ?? line));
@@ -127,22 +121,29 @@ public class StartFlowTests
     }
 
     [Fact]
-    public void HiddenWindowIsDestroyedAfterItsTenthHiddenTick()
+    public void ScriptWindowRunsItsLuaHooksAndIsDestroyedAfterItsTenthHiddenTick()
     {
         TestHost.Start();
-        UIWindow window = UIManager.Instance.ShowWindow("UIConnect");
-        Assert.IsType<UIConnect>(window);
+        UIWindow window = UIManager.Instance.ShowWindow("UITestWindow");
+        Assert.Equal(typeof(UIWindow), window.GetType());
         GameObject go = window.Window;
-        UIManager.Instance.HideWindow("UIConnect");
+        UIManager.Instance.OnFixedUpdate();
+        object[] hooks = TestHost.Lua.DoString("return UITestWindow.OnClick, UITestWindow.Compare");
+        window.CreateVoidDelegate(hooks[0])(go);
+        Assert.Equal(-1, window.CreateTableComparison(hooks[1])(go.transform, go.transform));
+
+        UIManager.Instance.HideWindow("UITestWindow");
         for (int i = 0; i < 10; i++)
         {
             UIManager.Instance.OnFixedUpdate();
         }
-        Assert.Same(window, UIManager.Instance.LookupWindow("UIConnect"));
+        Assert.Same(window, UIManager.Instance.LookupWindow("UITestWindow"));
         UIManager.Instance.OnFixedUpdate();
-        Assert.Null(UIManager.Instance.LookupWindow("UIConnect"));
+        Assert.Null(UIManager.Instance.LookupWindow("UITestWindow"));
         TestHost.Steps(1);
         Assert.True(go == null);
+        Assert.Equal(new object[] { true, true, true, true, true, true }, TestHost.Lua.DoString(
+            "local w = UITestWindow return w.loaded, w.shown == 1, w.hidden == 1, w.ticks == 12, w.clicked, w.destroyed"));
     }
 
     [Fact]

@@ -3,9 +3,10 @@ using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 
-// Boots the game once per process the way the example host does: working folder at the repo
-// root, persistent data in a fresh folder, the update and game-server stand-ins running, the
-// scene objects and Main created, and frames run until StateInit is loaded.
+// Boots the game once per process the way the example host does: the working folder a fresh copy
+// of Assets with the tests' own assets (tests/data/Assets) added, persistent data in it, the update
+// and game-server stand-ins running, the scene objects and Main created, and frames run until
+// StateInit is loaded.
 public static class TestHost
 {
     public static readonly string Root = FindRoot();
@@ -87,16 +88,28 @@ public static class TestHost
 
     static void Boot()
     {
-        Directory.SetCurrentDirectory(Root);
-        string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(data);
-        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", data);
+        string work = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        CopyTree(Path.Combine(Root, "Assets"), Path.Combine(work, "Assets"));
+        CopyTree(Path.Combine(Root, "tests/data/Assets"), Path.Combine(work, "Assets"));
+        Directory.CreateDirectory(Path.Combine(work, "data"));
+        Directory.SetCurrentDirectory(work);
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(work, "data"));
         StartUpdateServer();
         GameServerStandIn.Start(GamePort);
         Host.CreateScene();
         if (!RunUntil(() => MainGame.Instance.CurrentState != null && MainGame.Instance.CurrentState.StateName == "StateInit" && MainGame.Instance.CurrentState.IsEntered, 60))
         {
             throw new Exception("The game did not reach StateInit");
+        }
+    }
+
+    public static void CopyTree(string from, string to)
+    {
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(to, Path.GetRelativePath(from, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target, true);
         }
     }
 

@@ -90,7 +90,7 @@ namespace UnityEngine
         {
             List<string> files = new List<string>();
             string dir = Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Resources");
-            string[] parts = path.Split('/');
+            string[] parts = path.Split('/', '\\');
             for (int i = 0; i < parts.Length - 1 && dir != null; i++)
             {
                 dir = MatchDirectory(dir, parts[i]);
