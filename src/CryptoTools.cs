@@ -21,18 +21,12 @@ public class CryptoTools
 
     public static void GenerateRC4Key()
     {
-        string pem = ResMgr.LoadRSAKey();
-        if (pem == null)
-        {
-            throw new InvalidOperationException("rsa_public_key.txt is missing from Resources");
-        }
-
         m_rc4Key = new byte[RC4KeySize];
         RandomNumberGenerator.Fill(m_rc4Key);
 
         using (RSA rsa = RSA.Create())
         {
-            rsa.ImportFromPem(pem);
+            rsa.ImportFromPem(ResMgr.LoadRSAKey());
             m_encryptRC4Key = rsa.Encrypt(m_rc4Key, RSAEncryptionPadding.OaepSHA1);
         }
 
@@ -58,14 +52,10 @@ public class CryptoTools
 
     /// <summary>
     /// Encrypts a whole packet, its header of headerSize bytes included: the receiver decrypts the
-    /// header first to learn the packet's length. Data shorter than a header is no packet.
+    /// header first to learn the packet's length.
     /// </summary>
     public static byte[] EncryptMessage(byte[] data, int headerSize)
     {
-        if (data.Length < headerSize)
-        {
-            throw new ArgumentException("packet of " + data.Length + " bytes is shorter than its header");
-        }
         return m_sendRC4.Process(data);
     }
 }
