@@ -51,11 +51,7 @@ public class BinaryHelper
     public void Write(int value) { Writer.Write(value); }
     public void Write(uint value) { Writer.Write(value); }
     public void Write(long value) { Writer.Write(value); }
-    public void Write(short value) { Writer.Write(value); }
-    public void Write(float value) { Writer.Write(value); }
     public void Write(double value) { Writer.Write(value); }
-    public void Write(bool value) { Writer.Write(value); }
-    public void Write(byte value) { Writer.Write(value); }
 
     public void Write(string value)
     {

@@ -318,10 +318,13 @@ public class CalvotorManager
 	/// </summary>
 	public int CalvotorLogin(string account, string password)
 	{
-		Account = account;
-		Password = password;
 		CalvotorEventCallBack.RegisterCalvotorMethod("CalvotorLogin", CalvotorLoginCallBack);
 		int retCode = CalvotorDLL.CalvotorLoginAsync(account, password, m_calvotorLoginCallBack);
+		if ((int)LoginCode.OK == retCode)
+		{
+			Account = account;
+			Password = password;
+		}
 		WaitCallBack("CalvotorLogin");
 		return retCode;
 	}

@@ -175,6 +175,8 @@ public class ClientNet
         CryptoTools.ResetRC4Encrypt();
 
         Debug.LogError("Net disconnect");
+        if (netDisconnect != null)
+            netDisconnect.Call(LuaObj);
     }
 
     public void OnNetClosed()

@@ -26,6 +26,7 @@ public class UIGridLoop : MonoBehaviour
 
     readonly Dictionary<int, ItemData> m_data = new Dictionary<int, ItemData>();
     List<UIWidget> m_items;
+    List<string[]> m_labelTexts;
     int[] m_shown;
     Vector3 m_startPosition;
     bool m_horizontal;
@@ -49,8 +50,8 @@ public class UIGridLoop : MonoBehaviour
 
     /// <summary>
     /// Gives item index a name (null keeps the index as its name) and the texts for its labels (in
-    /// the order GetComponentsInChildren finds them; null leaves a label as it is). A widget
-    /// showing the item takes them at once.
+    /// the order GetComponentsInChildren finds them; null shows the label's text as it was at the
+    /// first Init). A widget showing the item takes them at once.
     /// </summary>
     public void CreateItemData(string name, int index, string text1, string text2, string text3, string text4)
     {
@@ -110,6 +111,7 @@ public class UIGridLoop : MonoBehaviour
                     m_onInitItem(item.gameObject);
                 }
             }
+            m_labelTexts = m_items.ConvertAll(item => System.Array.ConvertAll(item.GetComponentsInChildren<UILabel>(true), label => label.text));
         }
         return m_items;
     }
@@ -213,17 +215,12 @@ public class UIGridLoop : MonoBehaviour
         ItemData data;
         m_data.TryGetValue(index, out data);
         item.name = data != null && data.name != null ? data.name : index.ToString();
-        if (data == null || data.texts == null)
-        {
-            return;
-        }
         UILabel[] labels = item.GetComponentsInChildren<UILabel>(true);
-        for (int i = 0; i < labels.Length && i < data.texts.Length; i++)
+        string[] texts = m_labelTexts[slot];
+        for (int i = 0; i < labels.Length && i < texts.Length; i++)
         {
-            if (data.texts[i] != null)
-            {
-                labels[i].text = data.texts[i];
-            }
+            string text = data != null && data.texts != null && i < data.texts.Length ? data.texts[i] : null;
+            labels[i].text = text != null ? text : texts[i];
         }
     }
 }

@@ -12,26 +12,18 @@ public class BinaryTests
         writer.Write(0x01020304);
         writer.Write(uint.MaxValue);
         writer.Write(-5L);
-        writer.Write((short)-2);
-        writer.Write(1.5f);
-        writer.Write(true);
-        writer.Write((byte)7);
         writer.Write("hé");
         writer.Write(new byte[] { 9, 8 });
         byte[] bytes = writer.GetBytes();
 
         Assert.Equal(new byte[] { 4, 3, 2, 1 }, bytes.Take(4));
-        Assert.Equal(new byte[] { 3, 0, 0, 0, (byte)'h', 0xC3, 0xA9 }, bytes.Skip(24).Take(7));
-        Assert.Equal(4 + 4 + 8 + 2 + 4 + 1 + 1 + 7 + 6, bytes.Length);
+        Assert.Equal(new byte[] { 3, 0, 0, 0, (byte)'h', 0xC3, 0xA9 }, bytes.Skip(16).Take(7));
+        Assert.Equal(4 + 4 + 8 + 7 + 6, bytes.Length);
 
         BinaryHelper reader = new BinaryHelper(bytes);
         Assert.Equal(0x01020304, reader.ReadInt());
         Assert.Equal(uint.MaxValue, reader.ReadUInt());
         Assert.Equal(-5L, reader.ReadLong());
-        Assert.Equal((short)-2, reader.ReadShort());
-        Assert.Equal(1.5f, reader.ReadFloat());
-        Assert.True(reader.ReadBool());
-        Assert.Equal((byte)7, reader.ReadByte());
         Assert.Equal("hé", reader.ReadString());
         Assert.Equal(new byte[] { 9, 8 }, reader.ReadBytes());
 

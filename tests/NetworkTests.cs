@@ -8,8 +8,6 @@ using LuaInterface;
 using Xunit;
 
 // ClientNet driven from Lua as the game's scripts drive it, against the game-server stand-in.
-// The stand-ins stay up for the whole run: TCPConnect recurses without end when the server
-// closes a connection, so a test never lets its server go first.
 public class NetworkTests
 {
     static readonly GameServerStandIn Echo = GameServerStandIn.Start(0);
@@ -71,6 +69,23 @@ public class NetworkTests
             WaitFor(net, 2);
             AssertMessage(net, 1, 5, body);
             AssertMessage(net, 2, 6, "next");
+        }
+        finally
+        {
+            Close();
+        }
+    }
+
+    [Fact]
+    public void TellsLuaWhenTheServerGoesAway()
+    {
+        GameServerStandIn server = GameServerStandIn.Start(0);
+        LuaTable net = Connect(server.Port);
+        try
+        {
+            server.Dispose();
+            Assert.True(TestHost.RunUntil(() => Number(net, 0, 6) == 1, 5));
+            Assert.False(ClientNet.Instance.CheckNetState());
         }
         finally
         {

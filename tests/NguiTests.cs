@@ -136,13 +136,13 @@ public class NguiTests
             Engine.Step();
             Engine.Step();
             Assert.Equal(0, finished);
-            Assert.InRange(go.transform.localEulerAngles.y, 1f, 89f);
+            Assert.InRange((go.transform.localRotation * Vector3.forward).x, 0.02f, 0.999f);
             for (int i = 0; i < 6; i++)
             {
                 Engine.Step();
             }
             Assert.Equal(1, finished);
-            Assert.Equal(90f, go.transform.localEulerAngles.y, 3);
+            Assert.Equal(1f, (go.transform.localRotation * Vector3.forward).x, 3);
             Assert.False(tween.enabled);
         }
         finally

@@ -86,6 +86,10 @@ public class SdkTests
 		Assert.NotEqual(0, sdk.GetUserID());
 		Assert.NotEqual(0, sdk.GetUserToken());
 		Assert.Equal(account, sdk.Account);
+
+		// A failed login keeps the password of the last good one for SaveData.
+		Assert.NotEqual((int)LoginCode.OK, sdk.CalvotorLogin(account, "wrong"));
+		Assert.Equal("secret", sdk.Password);
 	}
 
 	[Fact]

@@ -130,6 +130,12 @@ public class SoundAndListTests
         grid.UpdateMaxCount(10);
         Assert.True(items[1].gameObject.activeSelf);
         Assert.Equal("f", items[1].name);
+
+        // Scrolled on, Ember's widget shows item 8, which has no texts of its own.
+        scroll.transform.localPosition = new Vector3(0f, 300f, 0f);
+        TestHost.Steps(1);
+        Assert.Equal("i", items[0].name);
+        Assert.Equal("", items[0].GetComponentInChildren<UILabel>().text);
         Object.DestroyImmediate(scroll);
     }
 

@@ -70,11 +70,6 @@ namespace UnityEngine
             get { return (object)m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return m_localRotation.eulerAngles; }
-        }
-
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }

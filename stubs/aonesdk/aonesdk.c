@@ -21,9 +21,8 @@
  * key/value pairs that stays valid only during the callback. Arrays returned by get_* stay valid
  * until the next call of the same function or the next set_config_data.
  *
- * Accounts, roles, the selected role and group, aliases, analytics events, shares and
- * notifications live in memory only. pay always answers AONE_ERR_UNPAID; only a test's own call
- * of aonesdk_test_set_paid, which no game code makes, switches it to paid.
+ * Accounts, roles, the selected role and group and notifications live in memory only. pay always
+ * answers AONE_ERR_UNPAID.
  */
 #define _POSIX_C_SOURCE 200809L
 
@@ -159,20 +158,14 @@ static struct
 
 static int initialised;
 static int paid;
-static unsigned char client_version[3];
-static char *current_lang;
 static char *oauth_type;
 static char *pay_channel;
-static char *analytics_sdk;
 static char *share_sdk;
-static char *alias;
 
 static ptr_list accounts;  /* account* */
 static ptr_list bindings;  /* binding* */
 static ptr_list roles;     /* role_entry* */
 static ptr_list role_view; /* game_role* of the signed-in account, for get_all_roles */
-static ptr_list events;    /* ptr_list* of key/value pairs, one per analytics record */
-static ptr_list shares;    /* ptr_list* of key/value pairs, one per share */
 static ptr_list notifies;  /* notify_entry* */
 
 static account *device_account;
@@ -698,15 +691,6 @@ static void answer_sign_in(aone_callback func, int code, const char *auth)
 	list_free(&params, free_kv);
 }
 
-static void record_event(const char *event_id, const char *info)
-{
-	ptr_list *record = xmalloc(sizeof(ptr_list));
-	kv_set(record, "sdk", analytics_sdk != NULL ? analytics_sdk : "");
-	kv_set(record, "event", event_id);
-	kv_set(record, "info", info != NULL ? info : "");
-	list_push(&events, record);
-}
-
 void set_config_data(const char *data)
 {
 	clear_config();
@@ -737,7 +721,6 @@ int select_lang(const char *lang)
 	{
 		return AONE_ERR_BAD_ARGUMENT;
 	}
-	replace_string(&current_lang, lang);
 	return AONE_OK;
 }
 
@@ -748,9 +731,6 @@ void check_version(unsigned char majorVersion, unsigned char minorVersion, unsig
 		answer(func, AONE_ERR_NOT_INITIALISED, NULL);
 		return;
 	}
-	client_version[0] = majorVersion;
-	client_version[1] = minorVersion;
-	client_version[2] = revisionVersion;
 	answer(func, AONE_CHECK_VERSION_SUCCEED, NULL);
 }
 
@@ -1128,12 +1108,6 @@ void pay(const char *product_id, const char *cp_ext, aone_callback func)
 	list_free(&params, free_kv);
 }
 
-/* Test-only switch, called by no game code: makes pay answer paid (non-zero) or unpaid (0). */
-void aonesdk_test_set_paid(int is_paid)
-{
-	paid = is_paid != 0;
-}
-
 void logout(aone_callback func)
 {
 	if (current_user == NULL)
@@ -1168,45 +1142,28 @@ void set_alias(const char *new_alias, aone_callback func)
 		answer(func, AONE_ERR_BAD_ARGUMENT, NULL);
 		return;
 	}
-	replace_string(&alias, new_alias);
 	answer(func, AONE_OK, NULL);
 }
 
+/* Analytics go nowhere: the stand-in keeps no record of them. */
 void set_analytics_sdk(const char *sdkName)
 {
-	replace_string(&analytics_sdk, is_empty(sdkName) ? NULL : sdkName);
 }
 
 void log_event(const char *eventId)
 {
-	if (!is_empty(eventId))
-	{
-		record_event(eventId, NULL);
-	}
 }
 
 void log_event_with_params(const char *eventId, const char *info)
 {
-	if (!is_empty(eventId))
-	{
-		record_event(eventId, info);
-	}
 }
 
 void log_page_start(const char *pageName)
 {
-	if (!is_empty(pageName))
-	{
-		record_event("page_start", pageName);
-	}
 }
 
 void log_page_end(const char *pageName)
 {
-	if (!is_empty(pageName))
-	{
-		record_event("page_end", pageName);
-	}
 }
 
 void set_share_sdk(const char *sdkName)
@@ -1216,7 +1173,6 @@ void set_share_sdk(const char *sdkName)
 
 void share(const char *info, aone_callback func)
 {
-	ptr_list *record;
 	ptr_list params = { NULL, 0, 0 };
 	if (!initialised)
 	{
@@ -1228,10 +1184,6 @@ void share(const char *info, aone_callback func)
 		answer(func, AONE_ERR_BAD_ARGUMENT, NULL);
 		return;
 	}
-	record = xmalloc(sizeof(ptr_list));
-	for_each_setting(info, add_pair, record);
-	kv_set(record, "sdk", share_sdk);
-	list_push(&shares, record);
 	kv_set(&params, "sdk", share_sdk);
 	kv_set_uint(&params, "share_id", ++share_serial);
 	answer(func, AONE_OK, &params);
