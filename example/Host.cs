@@ -13,8 +13,11 @@ public static class Host
 
     public static Main CreateScene()
     {
+        // NGUI's UI camera: orthographic, size 1, at UI Root's origin.
         GameObject uiCamera = new GameObject("UICamera");
-        uiCamera.AddComponent<Camera>();
+        Camera camera = uiCamera.AddComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = 1f;
         uiCamera.AddComponent<UICamera>();
         uiCamera.transform.parent = new GameObject("UI Root").transform;
         new GameObject("QuitGameCamera").AddComponent<Camera>();

@@ -10,7 +10,6 @@ using Xunit;
 // main camera sits at the origin looking along +z; frames are not paced.
 public class SceneTests : IDisposable
 {
-    static readonly float Tan30 = (float)Math.Tan(Math.PI / 6);
     readonly List<GameObject> m_made = new List<GameObject>();
     readonly bool m_paced;
 
@@ -50,51 +49,52 @@ public class SceneTests : IDisposable
     }
 
     [Fact]
-    public void BillboardsFollowTheirObjectsOnScreenAndGoOnceDisabled()
+    public void BillboardsStayOnScreenOverTheirMovingUnitsAndGoOnceDisabled()
     {
-        Camera previous = UICamera.currentCamera;
-        UICamera.currentCamera = Make("UI Camera", typeof(Camera)).GetComponent<Camera>();
-        UICamera.currentCamera.orthographic = true;
-        UICamera.currentCamera.orthographicSize = 1f;
-        try
+        Camera ui = GameObject.Find("UICamera").GetComponent<Camera>();
+        Assert.Same(ui, UICamera.currentCamera);
+        BillboardManager.Clear();
+        GameObject[] units = { Make("Unit"), Make("Other") };
+        units[0].transform.position = new Vector3(1f, 2f, 10f);
+        units[1].transform.position = new Vector3(-3f, -1f, 6f);
+        Billboard board = BillboardManager.Create(units[0], "Billboard");
+        Billboard other = BillboardManager.Create(units[1], "Billboard");
+        Billboard missing = BillboardManager.Create(units[0], "NoSuchBillboard");
+        Billboard[] boards = { board, other };
+
+        Assert.Same(GameObject.Find("UI Root").transform, board.Board.transform.parent);
+        for (int frame = 0; frame < 3; frame++)
         {
-            BillboardManager.Clear();
-            GameObject unit = Make("Unit");
-            unit.transform.position = new Vector3(1f, 2f, 10f);
-            Billboard board = BillboardManager.Create(unit, "Billboard");
-            Billboard other = BillboardManager.Create(Make("Other"), "Billboard");
-            Billboard missing = BillboardManager.Create(unit, "NoSuchBillboard");
-
-            // The UI camera shows ±1 vertically, the main camera tan 30° per unit of depth.
-            Assert.Same(GameObject.Find("UI Root").transform, board.Board.transform.parent);
-            Near(new Vector3(0.1f, 0.2f, 0f) / Tan30, board.Board.transform.position);
-            unit.transform.position = new Vector3(-2f, 1f, 5f);
+            for (int i = 0; i < 2; i++)
+            {
+                Vector3 unit = Camera.main.WorldToScreenPoint(units[i].transform.position);
+                Vector3 shown = ui.WorldToScreenPoint(boards[i].Board.transform.position);
+                Assert.True(Vector3.Distance(new Vector3(unit.x, unit.y, 0f), shown) < 0.01f, "unit at " + unit + ", label at " + shown);
+                Assert.True(shown.x > 0f && shown.x < Screen.width && shown.y > 0f && shown.y < Screen.height, "label at " + shown);
+            }
+            units[0].transform.position += new Vector3(-1f, 0.5f, -1f);
+            units[1].transform.position += new Vector3(1.5f, 0.5f, 1f);
             TestHost.Steps(1);
-            Near(new Vector3(-0.4f, 0.2f, 0f) / Tan30, board.Board.transform.position);
-            Assert.Null(missing.Board);
-            Assert.Equal(new[] { board, other }, BillboardManager.m_list);
-
-            BillboardManager.HideAll();
-            Assert.False(board.Board.activeSelf || other.Board.activeSelf);
-            BillboardManager.ShowAll();
-            Assert.True(board.Board.activeSelf && other.Board.activeSelf);
-
-            GameObject shown = board.Board;
-            board.Disable();
-            TestHost.Steps(1);
-            Assert.True(shown == null);
-            Assert.Equal(new[] { other }, BillboardManager.m_list);
-
-            shown = other.Board;
-            BillboardManager.Clear();
-            TestHost.Steps(1);
-            Assert.True(shown == null);
-            Assert.Empty(BillboardManager.m_list);
         }
-        finally
-        {
-            UICamera.currentCamera = previous;
-        }
+        Assert.Null(missing.Board);
+        Assert.Equal(new[] { board, other }, BillboardManager.m_list);
+
+        BillboardManager.HideAll();
+        Assert.False(board.Board.activeSelf || other.Board.activeSelf);
+        BillboardManager.ShowAll();
+        Assert.True(board.Board.activeSelf && other.Board.activeSelf);
+
+        GameObject label = board.Board;
+        board.Disable();
+        TestHost.Steps(1);
+        Assert.True(label == null);
+        Assert.Equal(new[] { other }, BillboardManager.m_list);
+
+        label = other.Board;
+        BillboardManager.Clear();
+        TestHost.Steps(1);
+        Assert.True(label == null);
+        Assert.Empty(BillboardManager.m_list);
     }
 
     [Fact]
@@ -110,6 +110,7 @@ public class SceneTests : IDisposable
         }
         BattleEventCallback events = unit.AddComponent<BattleEventCallback>();
         Animator animator = unit.GetComponent<Animator>();
+        animator.transitions = new[] { "Action=0:idle", "Action=3:run" };
         NavMeshAgent agent = unit.GetComponent<NavMeshAgent>();
         NavMeshObstacle obstacle = unit.GetComponent<NavMeshObstacle>();
         agent.enabled = false;
@@ -138,8 +139,9 @@ public class SceneTests : IDisposable
         TestHost.Steps(5);
         Near(Vector3.zero, unit.transform.position);
 
-        // Running, it covers 10 less 70% of the range 2, then Lua stops it.
-        animator.SetCurrentState(0, "run");
+        // Running (Action 3, as the game's Lua sets it), it covers 10 less 70% of the range 2,
+        // then Lua stops it.
+        animator.SetInteger("Action", 3);
         Assert.True(TestHost.RunUntil(() => count() == 1, 10));
         Assert.Equal(new object[] { "arrival", true, unit }, call(1));
         Assert.InRange(unit.transform.position.x, 8.6f, 8.6f + agent.speed * Time.deltaTime);
@@ -167,33 +169,33 @@ public class SceneTests : IDisposable
     }
 
     [Fact]
-    public void GuildActorIdlesRelaxesAndRunsToStopNearItsTarget()
+    public void GuildActorFromItsPrefabIdlesRelaxesAndRunsToStopNearItsSpots()
     {
-        GameObject actor = Make("Actor", typeof(Animator), typeof(NavMeshAgent), typeof(NavMeshObstacle));
-        GuildActor guild = actor.AddComponent<GuildActor>();
+        GameObject actor = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Guild/GuildActor"));
+        m_made.Add(actor);
+        GuildActor guild = actor.GetComponent<GuildActor>();
         Animator animator = actor.GetComponent<Animator>();
-        actor.GetComponent<NavMeshAgent>().speed = 10f;
-        bool relaxed = false, idled = false, ran = false;
-        int action = 0;
+        HashSet<string> states = new HashSet<string>();
+        int arrivals = 0;
+        bool ran = false;
 
-        // The test plays the animator controller: Action 3 leads to the run state.
-        for (int frame = 0; frame < 50000 && !(relaxed && idled && ran); frame++)
+        // Only the actor's own code sets Action; its animator's transitions choose the state.
+        for (int frame = 0; frame < 50000 && !(states.Count == 3 && arrivals >= 2); frame++)
         {
-            animator.SetCurrentState(0, action == 3 ? "run" : "idle");
             TestHost.Steps(1);
-            int now = animator.GetInteger("Action");
-            relaxed |= now == 1;
-            idled |= action == 1 && now == 0;
-            if (action == 3 && now == 0)
+            AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(0);
+            states.UnionWith(new[] { "idle", "relax", "run" }.Where(state.IsName));
+            if (ran && state.IsName("idle"))
             {
                 float distance = guild.scenePosArray.Take(5).Min(p => Vector3.Distance(p, actor.transform.position));
                 Assert.True(distance <= 1.5f, "stopped " + distance + " from the nearest spot");
-                ran = true;
+                arrivals++;
             }
-            action = now;
+            ran = state.IsName("run");
         }
 
-        Assert.True(relaxed && idled && ran);
+        Assert.Equal(3, states.Count);
+        Assert.True(arrivals >= 2, arrivals + " arrivals");
     }
 
     [Fact]

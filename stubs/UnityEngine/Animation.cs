@@ -1,9 +1,16 @@
 // Stand-in for Unity's Animator, AnimatorStateInfo, Animation, AnimationClip and AnimationCurve:
-// nothing is animated. An Animator keeps the parameters the code sets and reports the state the host
-// or a test puts it in (SetCurrentState, a stand-in extra); FireEvent (a stand-in extra) delivers an
-// animation event as a playing clip would. An Animation holds clips by name; a clip's length is set
-// by whoever makes it. An AnimationCurve is only held and passed along by the code, so it has no
-// keys here.
+// nothing is animated. An Animator keeps the parameters the code sets and is in one state of its
+// controller, which has one layer. The controller is plain data, the Animator's field "transitions"
+// that a prefab sets, one entry per transition:
+//
+//   "transitions": ["Action=0:idle", "Action=1:relax", "Action=3:run"]
+//
+// "PARAMETER=VALUE:STATE": SetInteger(PARAMETER, VALUE) enters STATE at once (the first such entry;
+// no blending, timing or clips); a value with no entry leaves the state as it is. The Animator
+// starts in the state of the first entry whose VALUE is 0 (every parameter starts at 0), or in no
+// state. FireEvent (a stand-in extra) delivers an animation event as a playing clip would. An
+// Animation holds clips by name; a clip's length is set by whoever makes it. An AnimationCurve is
+// only held and passed along by the code, so it has no keys here.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -25,11 +32,14 @@ namespace UnityEngine
         [NonSerialized]
         readonly Dictionary<string, int> m_integers = new Dictionary<string, int>();
         [NonSerialized]
-        readonly Dictionary<int, string> m_states = new Dictionary<int, string>();
+        string m_state;
+
+        public string[] transitions = new string[0];
 
         public void SetInteger(string name, int value)
         {
             m_integers[name] = value;
+            m_state = Target(name, value) ?? m_state;
         }
 
         public int GetInteger(string name)
@@ -42,16 +52,25 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             AnimatorStateInfo info = new AnimatorStateInfo();
-            m_states.TryGetValue(layerIndex, out info.m_name);
+            info.m_name = m_state ?? Target(null, 0);
             return info;
         }
 
         /// <summary>
-        /// Puts the layer in the named state, as the controller's transitions would.
+        /// The state of the first transition with that value on that parameter (on any, for null),
+        /// or null when there is none.
         /// </summary>
-        public void SetCurrentState(int layerIndex, string stateName)
+        string Target(string parameter, int value)
         {
-            m_states[layerIndex] = stateName;
+            foreach (string transition in transitions)
+            {
+                string[] parts = transition.Split('=', ':');
+                if ((parameter == null || parts[0] == parameter) && int.Parse(parts[1]) == value)
+                {
+                    return parts[2];
+                }
+            }
+            return null;
         }
 
         /// <summary>
