@@ -139,7 +139,7 @@ public class NetworkTests
 
     static void Run(string lua)
     {
-        Assert.NotNull(TestHost.Lua.DoString(lua));
+        Assert.NotNull(TestHost.Lua.DoString(lua + " return true"));
     }
 
     static object[] State(LuaTable net, int message)

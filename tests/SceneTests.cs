@@ -129,7 +129,8 @@ public class SceneTests : IDisposable
                 events:SetOnSkillBegin(record('skill'))
                 events:SetOnAttackFinished(record('finished'))
                 events:MoveTo({ x = 10, y = 0, z = 0 }, 2)
-            end, function(i) return table.unpack(calls[i] or {}) end, function() return #calls end");
+            end, function(i) return table.unpack(calls[i] or {}) end, function() return #calls end,
+            function(go) go:GetComponent('Animator'):SetInteger('Action', 3) end");
         Func<int, object[]> call = i => ((LuaFunction)lua[1]).Call(i);
         Func<double> count = () => (double)((LuaFunction)lua[2]).Call()[0];
 
@@ -139,9 +140,8 @@ public class SceneTests : IDisposable
         TestHost.Steps(5);
         Near(Vector3.zero, unit.transform.position);
 
-        // Running (Action 3, as the game's Lua sets it), it covers 10 less 70% of the range 2,
-        // then Lua stops it.
-        animator.SetInteger("Action", 3);
+        // Running (Lua sets Action 3), it covers 10 less 70% of the range 2, then Lua stops it.
+        ((LuaFunction)lua[3]).Call(unit);
         Assert.True(TestHost.RunUntil(() => count() == 1, 10));
         Assert.Equal(new object[] { "arrival", true, unit }, call(1));
         Assert.InRange(unit.transform.position.x, 8.6f, 8.6f + agent.speed * Time.deltaTime);

@@ -179,7 +179,8 @@ public partial class LuaScriptMgr
     /// <summary>
     /// The argument as type t: nil gives null (an error for a struct type), a Lua function for a
     /// delegate type goes through DelegateFactory.CreateDelegate, a number for an enum or numeric
-    /// type is converted, a Vector3 is read from a table.
+    /// type is converted, a Vector3 or an array is read from a table, a string's bytes fill a
+    /// LuaStringBuffer.
     /// </summary>
     public static object GetNetObject(IntPtr L, int index, Type t)
     {
@@ -206,6 +207,22 @@ public partial class LuaScriptMgr
         if (type == LuaType.Table && t == typeof(Vector3))
         {
             return GetVector3(L, index);
+        }
+        if (type == LuaType.Table && t.IsArray)
+        {
+            index = lua.AbsIndex(index);
+            Array array = Array.CreateInstance(t.GetElementType(), (int)lua.RawLen(index));
+            for (int i = 0; i < array.Length; i++)
+            {
+                lua.RawGetInteger(index, i + 1);
+                array.SetValue(GetNetObject(L, lua.GetTop(), t.GetElementType()), i);
+                lua.Pop(1);
+            }
+            return array;
+        }
+        if (type == LuaType.String && t == typeof(LuaStringBuffer))
+        {
+            return GetStringBuffer(L, index);
         }
         if (type == LuaType.Number && t.IsEnum)
         {
@@ -415,7 +432,7 @@ public partial class LuaScriptMgr
     /// <summary>
     /// Whether the arguments from slot begin on fit the types, for picking an overload: nil fits
     /// any class, a number fits numeric and enum types, a string fits string and LuaStringBuffer,
-    /// a table fits LuaTable and arrays, a function fits LuaFunction and delegates, userdata fits
+    /// a table fits LuaTable, arrays and Vector3, a function fits LuaFunction and delegates, userdata fits
     /// the types its object is an instance of, anything fits object.
     /// </summary>
     public static bool CheckTypes(IntPtr L, int begin, params Type[] types)
@@ -449,7 +466,7 @@ public partial class LuaScriptMgr
             case LuaType.Boolean:
                 return t == typeof(bool);
             case LuaType.Table:
-                return t == typeof(LuaTable) || t.IsArray;
+                return t == typeof(LuaTable) || t.IsArray || t == typeof(Vector3);
             case LuaType.Function:
                 return t == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(t);
             case LuaType.UserData:
