@@ -211,7 +211,8 @@ public class LuaBridgeTests
                 local _, noSelf = pcall(go.SetActive, nil, true)
                 return go.name, go.transform.localPosition.y, go.activeSelf, go:GetComponent('UIWidget'),
                     names[0], names[1], names[2], names.Count, map.enable, map['no such key'], map.Count,
-                    readOnly, noOverload, noSelf, luanet.import_type('NoSuchType'), luanet.import_type('ClientNet') == ClientNet
+                    readOnly, noOverload, noSelf, luanet.import_type('NoSuchType'), luanet.import_type('ClientNet').Instance == ClientNet.Instance,
+                    go:GetComponent(luanet.import_type('UnityEngine.Transform')) == go.transform
             end")[0]).Call(go, names, map);
         UnityEngine.Object.DestroyImmediate(go);
 
@@ -219,6 +220,6 @@ public class LuaBridgeTests
         Assert.EndsWith("no writable field 'activeSelf' in GameObject", (string)r[11]);
         Assert.EndsWith("no overload for method 'GameObject.SetActive' takes these 1 arguments", (string)r[12]);
         Assert.StartsWith("bad self to 'SetActive' (object expected, got nil", (string)r[13]);
-        Assert.Equal(new object[] { null, true }, r[14..]);
+        Assert.Equal(new object[] { null, true, true }, r[14..]);
     }
 }

@@ -11,13 +11,13 @@ using System.Collections;
 using System.Reflection;
 using LuaInterface;
 using Lua = KeraLua.Lua;
-using LuaRegistry = KeraLua.LuaRegistry;
 using LuaType = KeraLua.LuaType;
 
 namespace LuaInterface
 {
     /// <summary>
-    /// What luanet.import_type gives for a type without a wrap table: its static members.
+    /// What luanet.import_type gives for a type: its static members, and the type itself where a
+    /// System.Type is taken.
     /// </summary>
     public class ProxyType
     {
@@ -195,26 +195,13 @@ public partial class LuaScriptMgr
     }
 
     /// <summary>
-    /// luanet.import_type(name): the class table of a type of the game (or the engine stand-in)
-    /// when it has a wrap, else its ProxyType; nil for an unknown name.
+    /// luanet.import_type(name): the ProxyType of a type of the game (or the engine stand-in), nil
+    /// for an unknown name.
     /// </summary>
     static int ImportType(IntPtr L)
     {
-        Lua lua = State(L);
         Type type = typeof(LuaScriptMgr).Assembly.GetType(GetString(L, 1) ?? "");
-        int classRef;
-        if (type == null)
-        {
-            lua.PushNil();
-        }
-        else if (s_classRefs.TryGetValue(type, out classRef))
-        {
-            lua.RawGetInteger(LuaRegistry.Index, classRef);
-        }
-        else
-        {
-            PushUserData(lua, new ProxyType(type), false);
-        }
+        PushVarObject(L, type == null ? null : new ProxyType(type));
         return 1;
     }
 }

@@ -180,7 +180,7 @@ public partial class LuaScriptMgr
     /// The argument as type t: nil gives null (an error for a struct type), a Lua function for a
     /// delegate type goes through DelegateFactory.CreateDelegate, a number for an enum or numeric
     /// type is converted, a Vector3 or an array is read from a table, a string's bytes fill a
-    /// LuaStringBuffer.
+    /// LuaStringBuffer, an imported type gives its Type.
     /// </summary>
     public static object GetNetObject(IntPtr L, int index, Type t)
     {
@@ -232,6 +232,10 @@ public partial class LuaScriptMgr
         if (t.IsInstanceOfType(o))
         {
             return o;
+        }
+        if (o is ProxyType && t == typeof(Type))
+        {
+            return ((ProxyType)o).type;
         }
         if (o is double && t.IsPrimitive && t != typeof(bool))
         {
@@ -433,7 +437,7 @@ public partial class LuaScriptMgr
     /// Whether the arguments from slot begin on fit the types, for picking an overload: nil fits
     /// any class, a number fits numeric and enum types, a string fits string and LuaStringBuffer,
     /// a table fits LuaTable, arrays and Vector3, a function fits LuaFunction and delegates, userdata fits
-    /// the types its object is an instance of, anything fits object.
+    /// the types its object is an instance of (an imported type fits Type), anything fits object.
     /// </summary>
     public static bool CheckTypes(IntPtr L, int begin, params Type[] types)
     {
@@ -470,7 +474,7 @@ public partial class LuaScriptMgr
             case LuaType.Function:
                 return t == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(t);
             case LuaType.UserData:
-                return t.IsInstanceOfType(ObjectAt(lua, index));
+                return t.IsInstanceOfType(ObjectAt(lua, index)) || (t == typeof(Type) && ObjectAt(lua, index) is ProxyType);
             default:
                 return false;
         }
