@@ -95,10 +95,10 @@ public partial class LuaScriptMgr
         IDictionary map = target as IDictionary;
         if (map != null)
         {
-            Type[] types = map.GetType().IsGenericType ? map.GetType().GetGenericArguments() : new Type[] { typeof(object) };
-            if (Fits(lua, 2, types[0]))
+            Type keyType = map.GetType().IsGenericType ? map.GetType().GetGenericArguments()[0] : typeof(object);
+            if (Fits(lua, 2, keyType))
             {
-                object key = GetNetObject(lua.Handle, 2, types[0]);
+                object key = GetNetObject(lua.Handle, 2, keyType);
                 return key != null && map.Contains(key) ? map[key] : null;
             }
         }

@@ -157,7 +157,6 @@ static struct
 } config;
 
 static int initialised;
-static int paid;
 static char *oauth_type;
 static char *pay_channel;
 static char *share_sdk;
@@ -177,7 +176,6 @@ static game_group *selected_group;
 static unsigned int next_account_id = 10001;
 static unsigned int next_role_id = 1001;
 static unsigned int login_serial;
-static unsigned int order_serial;
 static unsigned int share_serial;
 
 static void *xmalloc(size_t size)
@@ -1075,7 +1073,6 @@ void pay(const char *product_id, const char *cp_ext, aone_callback func)
 {
 	game_product *product;
 	ptr_list params = { NULL, 0, 0 };
-	char amount[32];
 	if (!initialised)
 	{
 		answer(func, AONE_ERR_NOT_INITIALISED, NULL);
@@ -1094,17 +1091,7 @@ void pay(const char *product_id, const char *cp_ext, aone_callback func)
 	}
 	kv_set(&params, "product_id", product->id);
 	kv_set(&params, "cp_ext", cp_ext != NULL ? cp_ext : "");
-	if (!paid)
-	{
-		answer(func, AONE_ERR_UNPAID, &params);
-		list_free(&params, free_kv);
-		return;
-	}
-	snprintf(amount, sizeof(amount), "%.2f", product->amount);
-	kv_set_uint(&params, "order_id", ++order_serial);
-	kv_set(&params, "currency", product->currency);
-	kv_set(&params, "amount", amount);
-	answer(func, AONE_OK, &params);
+	answer(func, AONE_ERR_UNPAID, &params);
 	list_free(&params, free_kv);
 }
 
