@@ -41,11 +41,9 @@ public class TCPConnect
                 case ENNetState.enConnected:
                     {
                         if(OnNetConnected != null)
-                        {
                             OnNetConnected();
 
-                            Receive(0);
-                        }
+                        Receive(0);
                     }
                     break;
                 case ENNetState.enConnectFail:
@@ -87,6 +85,9 @@ public class TCPConnect
 
         foreach (IPAddress ip in ips)
         {
+            if (ip.AddressFamily != AddressFamily.InterNetwork)
+                continue;
+
             Connect_impl(ip, port);
             break;
         }
@@ -101,7 +102,9 @@ public class TCPConnect
         bool success = ret.AsyncWaitHandle.WaitOne(5 * 1000, true);
         if (!success) // success == false -> not connected
         {
-            m_connect.Close();
+            Socket socket = m_connect;
+            m_connect = null;
+            socket.Close();
 			Debug.Log("Failed to Connect server.");
 
             ChangeState(ENNetState.enConnectFail);
@@ -113,6 +116,9 @@ public class TCPConnect
         try
         {
             Socket socket = rs.AsyncState as Socket;
+            if (socket != m_connect)
+                return;
+
             if (null != socket)
                 socket.EndConnect(rs);
 
@@ -161,7 +167,7 @@ public class TCPConnect
     {
 		try {
 			Socket socket = rs.AsyncState as Socket;
-			if (null == socket)
+			if (null == socket || socket != m_connect)
 				return;
 	
 			int received = socket.EndReceive(rs);
@@ -311,6 +317,7 @@ public class TCPConnect
     {
         CloseConnect();
 
+        m_bufferOffset = 0;
         m_connect = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
         m_connect.Blocking = false;
     }
@@ -324,15 +331,15 @@ public class TCPConnect
 
     private void CloseConnect()
     {
-        if (null != m_connect)
+        Socket connect = m_connect;
+        m_connect = null;
+        if (null != connect)
         {
-            try { m_connect.Shutdown(SocketShutdown.Both); }
+            try { connect.Shutdown(SocketShutdown.Both); }
             catch (Exception ex) { Debug.LogError(ex); }
 
-            try { m_connect.Close(); }
+            try { connect.Close(); }
             catch (Exception ex) { Debug.LogError(ex); }
-
-            m_connect = null;
         }
     }
 

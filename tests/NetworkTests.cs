@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using LuaInterface;
 using Xunit;
 
@@ -51,6 +52,10 @@ public class NetworkTests
             TestHost.Steps(10);
             Assert.Equal(7, Number(net, 0, 3));
             Assert.Equal(4, Number(net, 0, 2));
+
+            // Closing with a receive pending ends closed, not disconnected.
+            Close();
+            Assert.Equal(0, Number(net, 0, 6));
         }
         finally
         {
@@ -86,6 +91,44 @@ public class NetworkTests
             server.Dispose();
             Assert.True(TestHost.RunUntil(() => Number(net, 0, 6) == 1, 5));
             Assert.False(ClientNet.Instance.CheckNetState());
+        }
+        finally
+        {
+            Close();
+        }
+    }
+
+    [Fact]
+    public void AReconnectReadsTheNewStreamFromItsStart()
+    {
+        // This server sends three bytes of a header after the key packet, then ends the connection.
+        TcpListener partial = new TcpListener(IPAddress.Loopback, 0);
+        partial.Start();
+        Task.Run(() =>
+        {
+            using (Socket client = partial.AcceptSocket())
+            {
+                byte[] buffer = new byte[1024];
+                client.Receive(buffer);
+                client.Send(new byte[3]);
+                client.Shutdown(SocketShutdown.Send);
+                while (client.Receive(buffer) > 0)
+                {
+                }
+            }
+        });
+        LuaTable net = Connect(((IPEndPoint)partial.LocalEndpoint).Port);
+        Assert.True(TestHost.RunUntil(() => Number(net, 0, 6) == 1, 5));
+        partial.Stop();
+
+        net = Connect(Echo.Port);
+        try
+        {
+            Run("ClientNet.Instance:Send('first', 3)");
+            WaitFor(net, 1);
+            Run("ClientNet.Instance:Send('second', 4)");
+            WaitFor(net, 2);
+            AssertMessage(net, 2, 4, "second");
         }
         finally
         {
