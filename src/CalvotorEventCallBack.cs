@@ -22,6 +22,13 @@ public class CalvotorEventCallBack
 	public static int SelectRoleAndGroupRetCode { get; private set; }
 	public static int PayRetCode { get; private set; }
 
+	// Native code calls these back after the call that took them has returned, so they are kept
+	// here instead of being made for each call.
+	private static readonly CalvotorDLL.CalvotorSDK_CallBack m_initSDKCallBack = InitSDKCallBack;
+	private static readonly CalvotorDLL.CalvotorSDK_CallBack m_checkVersionCallBack = CheckVersionCallBack;
+	private static readonly CalvotorDLL.CalvotorSDK_CallBack m_setAliasCallBack = SetAliasCallBack;
+	private static readonly CalvotorDLL.CalvotorSDK_CallBack m_selectRoleAndGroupCallBack = SelectRoleAndGroupCallBack;
+
 	/// <summary>
 	/// Resets every tracked result before pushing configuration, so it must run before InitSDK and
 	/// any other native call.
@@ -47,7 +54,7 @@ public class CalvotorEventCallBack
 		// Reset before the native call so a callback arriving during init_sdk is not overwritten
 		// afterwards.
 		InitSDKCode = InvalidRetCode;
-		CalvotorDLL.init_sdk(InitSDKCallBack);
+		CalvotorDLL.init_sdk(m_initSDKCallBack);
 	}
 
 	public static void InitSDKCallBack(int retCode, IntPtr data)
@@ -82,7 +89,7 @@ public class CalvotorEventCallBack
 		CheckVersionOK = false;
 		string version = ResMgr.GetVersionConfig().Version;
 		string[] versions = version.Split('.');
-		CalvotorDLL.check_version(byte.Parse(versions[0]), byte.Parse(versions[1]), byte.Parse(versions[2]), CheckVersionCallBack);
+		CalvotorDLL.check_version(byte.Parse(versions[0]), byte.Parse(versions[1]), byte.Parse(versions[2]), m_checkVersionCallBack);
 	}
 
 	public static void CheckVersionCallBack(int retCode, IntPtr data)
@@ -110,13 +117,11 @@ public class CalvotorEventCallBack
 	#endregion
 
 	#region SetAlias
-	/// <summary>
-	/// SetAliasRetCode is not reset here, so after the first completed call the wait ends at once
-	/// and func gets the previous result.
-	/// </summary>
 	public static IEnumerator SetAlias(string alias, Action<int> func)
 	{
-		CalvotorDLL.set_alias(alias, SetAliasCallBack);
+		// Reset before the native call, so the wait ends on this call's result.
+		SetAliasRetCode = InvalidRetCode;
+		CalvotorDLL.set_alias(alias, m_setAliasCallBack);
 		yield return MainGame.Instance.StartCoroutine(WaitForSetAlias());
 		if (null != func)
 		{
@@ -146,9 +151,9 @@ public class CalvotorEventCallBack
 	/// </summary>
 	public static IEnumerator SelectRoleAndGroup(uint roleID, int serverID, Action<int, int, int> func)
 	{
-		// Like SetAlias, the stored result is not reset, so a second call sees the earlier code
-		// immediately.
-		CalvotorDLL.select_role_and_group(roleID, (uint)serverID, SelectRoleAndGroupCallBack);
+		// Like SetAlias, the stored result is reset before the native call.
+		SelectRoleAndGroupRetCode = InvalidRetCode;
+		CalvotorDLL.select_role_and_group(roleID, (uint)serverID, m_selectRoleAndGroupCallBack);
 		yield return MainGame.Instance.StartCoroutine(WaitForSelectRoleAndGroup());
 		if (null != func)
 		{

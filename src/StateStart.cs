@@ -93,12 +93,16 @@ public class StateStart : State
 			window.SetText("Init Game SDK!");
 		}
 		CalvotorEventCallBack.Init();
-		// The SDK init is always tried three times. Only the code from the last attempt is
-		// checked.
+		// The SDK init is tried up to three times, until an attempt succeeds. Only the code from
+		// the last attempt is checked.
 		for (int i = 0; i < 3; i++)
 		{
 			CalvotorEventCallBack.InitSDK();
 			yield return MainGame.Instance.StartCoroutine(CalvotorEventCallBack.WaitForInitSDK());
+			if (CalvotorEventCallBack.InitSDKCode == 0)
+			{
+				break;
+			}
 			yield return new WaitForSeconds(1f);
 		}
 		if (CalvotorEventCallBack.InitSDKCode != 0)

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -93,6 +94,8 @@ public class StartFlowTests
             QuitText + "|click MessageOkCancel_Ok");
         Assert.DoesNotContain("[Error]", log);
         Assert.DoesNotContain("[Exception]", log);
+        // The SDK init that succeeds at once is not tried again.
+        Assert.Single(Regex.Matches(log, "Init Success!"));
     }
 
     [Fact]
