@@ -76,9 +76,7 @@ public class BattleEventCallback : MonoBehaviour
 		{
 			m_obstacle.enabled = false;
 		}
-		// This reads m_obstacle without a null check, so a unit with no NavMeshObstacle throws
-		// here.
-		if (!m_obstacle.enabled)
+		if (null == m_obstacle || !m_obstacle.enabled)
 		{
 			m_agent.enabled = true;
 		}
@@ -103,7 +101,7 @@ public class BattleEventCallback : MonoBehaviour
 
 	private void agentcle()
 	{
-		if (!m_obstacle.enabled)
+		if (null == m_obstacle || !m_obstacle.enabled)
 		{
 			m_agent.enabled = true;
 		}
@@ -133,7 +131,7 @@ public class BattleEventCallback : MonoBehaviour
 
 	private void obstacle()
 	{
-		if (m_obstacle.enabled)
+		if (null != m_obstacle && m_obstacle.enabled)
 		{
 			m_obstacle.enabled = false;
 		}
@@ -206,11 +204,13 @@ public class BattleEventCallback : MonoBehaviour
 		m_luaObj = obj;
 	}
 
-	/// <summary>
-	/// m_onArrival, m_onAOELaunch, m_onRush, m_onShake and m_onLink are not released here.
-	/// </summary>
 	public void ReleaseLua()
 	{
+		if (m_onArrival != null)
+		{
+			m_onArrival.Release();
+			m_onArrival = null;
+		}
 		if (m_onEffect != null)
 		{
 			m_onEffect.Release();
@@ -245,6 +245,26 @@ public class BattleEventCallback : MonoBehaviour
 		{
 			m_onSkillFinished.Release();
 			m_onSkillFinished = null;
+		}
+		if (m_onAOELaunch != null)
+		{
+			m_onAOELaunch.Release();
+			m_onAOELaunch = null;
+		}
+		if (m_onRush != null)
+		{
+			m_onRush.Release();
+			m_onRush = null;
+		}
+		if (m_onShake != null)
+		{
+			m_onShake.Release();
+			m_onShake = null;
+		}
+		if (m_onLink != null)
+		{
+			m_onLink.Release();
+			m_onLink = null;
 		}
 		if (m_offRadialBlur != null)
 		{

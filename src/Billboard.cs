@@ -88,8 +88,8 @@ public class Billboard
 		}
 		Vector3 position = Vector3.one;
 		// Integer Random.Range(-1, 1) excludes the upper bound, so the offset is -1 or 0. It is
-		// applied when m_random is false.
-		position = ((!m_random) ? new Vector3(Follow.transform.position.x, Follow.transform.position.y + (float)Random.Range(-1, 1), Follow.transform.position.z) : Follow.transform.position);
+		// applied when m_random is true.
+		position = ((m_random) ? new Vector3(Follow.transform.position.x, Follow.transform.position.y + (float)Random.Range(-1, 1), Follow.transform.position.z) : Follow.transform.position);
 		position = Camera.main.WorldToScreenPoint(position);
 		// The world point goes to screen space through the main camera, then back to world space
 		// through the NGUI camera. z is set to 0 to keep the label on the UI plane.

@@ -11,8 +11,11 @@ public class BillboardManager
 	{
 		foreach (Billboard billboard in m_list)
 		{
-			// This throws for a billboard whose prefab failed to load, since its Board is null.
-			billboard.Board.SetActive(false);
+			// A billboard whose prefab failed to load has no Board.
+			if (null != billboard.Board)
+			{
+				billboard.Board.SetActive(false);
+			}
 		}
 	}
 
@@ -20,7 +23,10 @@ public class BillboardManager
 	{
 		foreach (Billboard billboard in m_list)
 		{
-			billboard.Board.SetActive(true);
+			if (null != billboard.Board)
+			{
+				billboard.Board.SetActive(true);
+			}
 		}
 	}
 

@@ -69,6 +69,7 @@ public class GuildActor : MonoBehaviour
 			if (Vector3.Distance(base.transform.position, targetPos) <= 1f + radius)
 			{
 				needMove = false;
+				currentState = 0;
 				animator.SetInteger("Action", 0);
 				return;
 			}
@@ -101,8 +102,8 @@ public class GuildActor : MonoBehaviour
 				currentState = 2;
 			}
 		}
-		// needMove follows currentState, so a run choice starts moving on this same step, and
-		// after arrival the run state turns moving back on until a new choice is made.
+		// needMove follows currentState, so a run choice starts moving on this same step; arrival
+		// returns the actor to idle until a new choice is made.
 		switch (currentState)
 		{
 		case 0:

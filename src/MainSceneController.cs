@@ -173,7 +173,7 @@ public class MainSceneController
 
             OnSpin();
 
-            for (int i = 0; i < listModel.Count; i++)
+            for (int i = 0; i < listSeats.Count; i++)
             {
                 SeatTagController stc = listSeats[i].GetComponent<SeatTagController>();
                 if (stc != null)

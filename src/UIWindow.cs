@@ -76,6 +76,7 @@ public class UIWindow
         if (func != null)
         {
             func.Call(LuaObj, this);
+            func.Release();
         }
         else
         {
@@ -330,10 +331,10 @@ public class UIWindow
             LuaFunction f = luaFunc as LuaFunction;
             if (f != null)
             {
-                // The comparer returns the first Lua result parsed as an int; no result, a
+                // The comparer returns the first Lua result parsed as an int; no result, a nil or
                 // non-numeric result or a non-function yields 0, treating the pair as equal.
                 object[] objects = f.Call(LuaObj, x, y);
-                if (objects.Length < 1)
+                if (null == objects || objects.Length < 1 || null == objects[0])
                 {
                     return 0;
                 }

@@ -57,12 +57,17 @@ public class SceneTests : IDisposable
         GameObject[] units = { Make("Unit"), Make("Other") };
         units[0].transform.position = new Vector3(1f, 2f, 10f);
         units[1].transform.position = new Vector3(-3f, -1f, 6f);
-        Billboard board = BillboardManager.Create(units[0], "Billboard");
-        Billboard other = BillboardManager.Create(units[1], "Billboard");
+        Billboard board = BillboardManager.Create(units[0], "Billboard", false);
+        Billboard other = BillboardManager.Create(units[1], "Billboard", false);
         Billboard missing = BillboardManager.Create(units[0], "NoSuchBillboard");
         Billboard[] boards = { board, other };
 
         Assert.Same(GameObject.Find("UI Root").transform, board.Board.transform.parent);
+        // The billboard whose prefab is missing is still listed until the next frame.
+        BillboardManager.HideAll();
+        Assert.False(board.Board.activeSelf || other.Board.activeSelf);
+        BillboardManager.ShowAll();
+        Assert.True(board.Board.activeSelf && other.Board.activeSelf);
         for (int frame = 0; frame < 3; frame++)
         {
             for (int i = 0; i < 2; i++)
@@ -78,11 +83,6 @@ public class SceneTests : IDisposable
         }
         Assert.Null(missing.Board);
         Assert.Equal(new[] { board, other }, BillboardManager.m_list);
-
-        BillboardManager.HideAll();
-        Assert.False(board.Board.activeSelf || other.Board.activeSelf);
-        BillboardManager.ShowAll();
-        Assert.True(board.Board.activeSelf && other.Board.activeSelf);
 
         GameObject label = board.Board;
         board.Disable();
@@ -169,6 +169,24 @@ public class SceneTests : IDisposable
     }
 
     [Fact]
+    public void BattleUnitWithoutAnObstacleStillMoves()
+    {
+        GameObject unit = Make("Unit", typeof(Animator), typeof(NavMeshAgent));
+        BattleEventCallback events = unit.AddComponent<BattleEventCallback>();
+        NavMeshAgent agent = unit.GetComponent<NavMeshAgent>();
+        agent.enabled = false;
+        TestHost.Steps(1);
+
+        events.MoveTo(new Vector3(10f, 0f, 0f), 2f);
+        Assert.True(agent.enabled);
+        events.StopMove();
+        Assert.False(agent.enabled);
+        events.MoveTo(Make("Target").transform, 2f);
+        TestHost.Steps(10);
+        Assert.True(agent.enabled);
+    }
+
+    [Fact]
     public void GuildActorFromItsPrefabIdlesRelaxesAndRunsToStopNearItsSpots()
     {
         GameObject actor = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Guild/GuildActor"));
@@ -221,8 +239,9 @@ public class SceneTests : IDisposable
             MainSceneController.Instance:SetOnSpin(function(self) self.spins = self.spins + 1 end)
             MainSceneController.Instance:Start()
             return function() return scene.spins end");
-        Animator[] models = new Animator[5];
-        for (int i = 0; i < 5; i++)
+        // Three models for five seats: the empty seats turn with the rest.
+        Animator[] models = new Animator[3];
+        for (int i = 0; i < 3; i++)
         {
             models[i] = Make("Model" + i, typeof(Animator)).GetComponent<Animator>();
             MainSceneController.Instance.Add(models[i].gameObject, false);

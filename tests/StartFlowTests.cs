@@ -134,6 +134,7 @@ public class StartFlowTests
         object[] hooks = TestHost.Lua.DoString("return UITestWindow.OnClick, UITestWindow.Compare");
         window.CreateVoidDelegate(hooks[0])(go);
         Assert.Equal(-1, window.CreateTableComparison(hooks[1])(go.transform, go.transform));
+        Assert.Equal(0, window.CreateTableComparison(TestHost.Lua.DoString("return function() return nil end")[0])(go.transform, go.transform));
 
         UIManager.Instance.HideWindow("UITestWindow");
         for (int i = 0; i < 10; i++)
