@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using LuaInterface;
 using System.Text;
 using System;
+using System.IO.Hashing;
 
 public class ResMgr
 {
@@ -64,32 +65,32 @@ public class ResMgr
 
         string[] resVersions = versionConfigRes.Version.Split('.');
         string[] dlVersions = versionDownloaded.Version.Split('.');
-        if (byte.Parse(resVersions[0]) > byte.Parse(dlVersions[0]))
+        if (int.Parse(resVersions[0]) > int.Parse(dlVersions[0]))
         {
             m_versionConfig = versionConfigRes;
             return m_versionConfig;
         }
-        else if (byte.Parse(resVersions[0]) < byte.Parse(dlVersions[0]))
+        else if (int.Parse(resVersions[0]) < int.Parse(dlVersions[0]))
         {
             m_versionConfig = versionDownloaded;
             return m_versionConfig;
         }
-        if (byte.Parse(resVersions[1]) > byte.Parse(dlVersions[1]))
+        if (int.Parse(resVersions[1]) > int.Parse(dlVersions[1]))
         {
             m_versionConfig = versionConfigRes;
             return m_versionConfig;
         }
-        else if (byte.Parse(resVersions[1]) < byte.Parse(dlVersions[1]))
+        else if (int.Parse(resVersions[1]) < int.Parse(dlVersions[1]))
         {
             m_versionConfig = versionDownloaded;
             return m_versionConfig;
         }
-        if (byte.Parse(resVersions[2]) > byte.Parse(dlVersions[2]))
+        if (int.Parse(resVersions[2]) > int.Parse(dlVersions[2]))
         {
             m_versionConfig = versionConfigRes;
             return m_versionConfig;
         }
-        else if (byte.Parse(resVersions[2]) < byte.Parse(dlVersions[2]))
+        else if (int.Parse(resVersions[2]) < int.Parse(dlVersions[2]))
         {
             m_versionConfig = versionDownloaded;
             return m_versionConfig;
@@ -498,9 +499,8 @@ public class ResMgr
         }
         if (null != m_tableFiles)
         {
-			configName = configName.Replace("/", "\\");
             byte[] content;
-			if (m_tableFiles.TryGetValue(configName.ToLower() + ".bytes", out content))
+			if (m_tableFiles.TryGetValue(configName.Replace("/", "\\").ToLower() + ".bytes", out content))
             {
                 return content;
             }
@@ -599,8 +599,16 @@ public class ResMgr
 		m_www = new WWW (prePath + "res.ver");
 		while (!m_www.isDone)
 		{
-			window.SetProgress(m_www.progress);
+			if (window != null)
+			{
+				window.SetProgress(m_www.progress);
+			}
 			yield return new WaitForFixedUpdate();
+		}
+		m_isTimeOut = !string.IsNullOrEmpty(m_www.error);
+		if (m_isTimeOut)
+		{
+			yield break;
 		}
 		ResMap resMap = new ResMap ();
 		resMap.Load (m_www.bytes);
@@ -637,10 +645,19 @@ public class ResMgr
 			}
 
 			m_nowDownloadingFilesSize	+= pair.Value.length;
-			window.SetText(m_index + "/" + m_count + " (" + m_nowDownloadingFilesSize/1024 + "KB/" + m_totalDownloadingFilesSize/1024 + "KB)");
+			if (window != null)
+			{
+				window.SetText(m_index + "/" + m_count + " (" + m_nowDownloadingFilesSize/1024 + "KB/" + m_totalDownloadingFilesSize/1024 + "KB)");
+			}
 
 			if (null != m_www)
 			{
+				// A file that does not match its listed crc fails the update as a failed download does.
+				if (Crc32.HashToUInt32(m_www.bytes) != pair.Value.crc)
+				{
+					m_isTimeOut = true;
+					break;
+				}
 				if (File.Exists (finalFile))
 				{
 					File.Delete(finalFile);
@@ -688,7 +705,7 @@ public class ResMgr
 		if (m_isTimeOut) 
 		{
 			int innerIndex = 0;
-			while(innerIndex < retryCount)
+			while(m_isTimeOut && innerIndex < retryCount)
 			{
 				yield return MainGame.Instance.StartCoroutine (OnDownloadRes (resURL));
 				innerIndex++;
@@ -708,10 +725,13 @@ public class ResMgr
 		while (!m_isTimeOut && !m_www.isDone && string.IsNullOrEmpty(m_www.error))
 		{
 			var window = UIManager.Instance.LookupWindow("UILoading") as UILoading;
-			window.SetProgress(m_www.progress);
+			if (window != null)
+			{
+				window.SetProgress(m_www.progress);
 
-			curLength = (int)(m_curDownloadingFileSize * m_www.progress);
-			window.SetText(m_index + "/" + m_count + " (" + (m_nowDownloadingFilesSize + curLength)/1024 + "KB/" + m_totalDownloadingFilesSize/1024 + "KB)");
+				curLength = (int)(m_curDownloadingFileSize * m_www.progress);
+				window.SetText(m_index + "/" + m_count + " (" + (m_nowDownloadingFilesSize + curLength)/1024 + "KB/" + m_totalDownloadingFilesSize/1024 + "KB)");
+			}
 
 			if (progress == m_www.progress)
 			{

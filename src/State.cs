@@ -150,6 +150,7 @@ public class State
 			if (luaFunction != null)
 			{
 				luaFunction.Call(LuaObj, this);
+				luaFunction.Release();
 			}
 			onEnter = LuaObj.rawgetFunction("OnEnter") as LuaFunction;
 			onExit = LuaObj.rawgetFunction("OnExit") as LuaFunction;
@@ -175,8 +176,8 @@ public class State
 		{
 			onExit.Call(LuaObj, this);
 		}
-		// The handlers are released after OnExit has run, and the state must be loaded again
-		// before it is entered again.
+		// The handlers and the scene bundle are released after OnExit has run, and the state must
+		// be loaded again before it is entered again.
 		if (onEnter != null)
 		{
 			onEnter.Release();
@@ -206,6 +207,11 @@ public class State
 		{
 			LuaObj.Release();
 			LuaObj = null;
+		}
+		if (sceneRes != null)
+		{
+			sceneRes.Unload(false);
+			sceneRes = null;
 		}
 	}
 

@@ -1,7 +1,10 @@
 using System.Collections;
 using System.IO;
 using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -37,7 +40,7 @@ public class ResourceTests
     }
 
     [Fact]
-    public void UnservedFileTimesOutAfterRetriesAndIsNotWritten()
+    public void UnservedOrCorruptFileFailsTheUpdateAndIsNotWritten()
     {
         TestHost.Start();
         string dir = Path.Combine(Path.GetTempPath(), "res-missing-" + System.Guid.NewGuid().ToString("N"));
@@ -55,10 +58,51 @@ public class ResourceTests
             RunCoroutine(ResMgr.UpdateRes());
             Assert.True(ResMgr.m_isTimeOut);
             Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "missing.res")));
+
+            // Served now, but its bytes do not have the listed crc.
+            File.WriteAllText(Path.Combine(dir, "missing.res"), "0123456789");
+            RunCoroutine(ResMgr.UpdateRes());
+            Assert.True(ResMgr.m_isTimeOut);
+            Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "missing.res")));
         }
         finally
         {
             CalvotorDLL.set_config_data(config);
+            ResMgr.m_isTimeOut = false;
+        }
+    }
+
+    [Fact]
+    public void DownloadStopsRetryingOnceAnAttemptSucceeds()
+    {
+        TestHost.Start();
+        // Answers the first request with 404, the second with the file, the third with 404.
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        Task.Run(() =>
+        {
+            foreach (string status in new[] { "404 Not Found", "200 OK", "404 Not Found" })
+            {
+                using (TcpClient client = server.AcceptTcpClient())
+                {
+                    StreamReader reader = new StreamReader(client.GetStream());
+                    while (!string.IsNullOrEmpty(reader.ReadLine()))
+                    {
+                    }
+                    byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: 4\r\nConnection: close\r\n\r\ndata");
+                    client.GetStream().Write(reply, 0, reply.Length);
+                }
+            }
+        });
+        try
+        {
+            RunCoroutine(ResMgr.DownloadRes("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/file.res", 2));
+            Assert.False(ResMgr.m_isTimeOut);
+            Assert.Equal("data", Encoding.ASCII.GetString(ResMgr.m_www.bytes));
+        }
+        finally
+        {
+            server.Stop();
             ResMgr.m_isTimeOut = false;
         }
     }
