@@ -87,14 +87,13 @@ public class CalvotorEventCallBack
 		// Version text must have at least three dot-separated numeric parts, each 0 to 255;
 		// "1.2.3" sends 1, 2, 3, and anything else throws before the native call.
 		CheckVersionOK = false;
-		string version = ResMgr.GetVersionConfig().Version;
-		string[] versions = version.Split('.');
+		string[] versions = ResMgr.GetVersionConfig().Version.Split('.');
 		CalvotorDLL.check_version(byte.Parse(versions[0]), byte.Parse(versions[1]), byte.Parse(versions[2]), m_checkVersionCallBack);
 	}
 
 	public static void CheckVersionCallBack(int retCode, IntPtr data)
 	{
-		// Only success sets the flag; on failure it stays false, so WaitForCheckVerison keeps
+		// Only success sets the flag; on failure it stays false, so WaitForCheckVersion keeps
 		// waiting.
 		if (retCode == (int)CalvotorSDKStatusCode.CheckVersionSucceed)
 		{
@@ -107,7 +106,7 @@ public class CalvotorEventCallBack
 	}
 
 	// 等待版本校验
-	public static IEnumerator WaitForCheckVerison()
+	public static IEnumerator WaitForCheckVersion()
 	{
 		while (false == CheckVersionOK)
 		{
@@ -183,8 +182,7 @@ public class CalvotorEventCallBack
 		{
 			MethodMap.Remove(methodName);
 		}
-		CalvotorMethod method = new CalvotorMethod(methodName, paramFunc);
-		MethodMap.Add(methodName, method);
+		MethodMap.Add(methodName, new CalvotorMethod(methodName, paramFunc));
 	}
 
 

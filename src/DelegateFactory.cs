@@ -18,16 +18,16 @@ public static class DelegateFactory {
 
     [NoToLua]
     public static Delegate CreateDelegate(Type t, LuaFunction func) {
-        DelegateValue validate = null;
+        DelegateValue create = null;
 
         // Types not in the table are logged and yield null, so callers must handle a missing
         // delegate.
-        if (!dict.TryGetValue(t, out validate)) {
+        if (!dict.TryGetValue(t, out create)) {
             Debugger.LogError("Delegate {0} not register", t.FullName);
             return null;
         }
 
-        return validate(func);
+        return create(func);
     }
 
     public static Delegate Action_GameObject(LuaFunction func) {

@@ -32,21 +32,21 @@ public class Main : MonoBehaviour
     {
         if (Input.GetKey(KeyCode.Escape))
         {
-            UIMessageOkCancel param0 = UIManager.Instance.ShowWindow("UIMessageOkCancel") as UIMessageOkCancel;
-            if (param0 != null)
+            UIMessageOkCancel window = UIManager.Instance.ShowWindow("UIMessageOkCancel") as UIMessageOkCancel;
+            if (window != null)
             {
-                GameObject mainCamera0 = GameObject.Find("QuitGameCamera");
-                Camera cameraCom = mainCamera0.GetComponent("Camera") as Camera;
+                GameObject quitCamera = GameObject.Find("QuitGameCamera");
+                Camera cameraCom = quitCamera.GetComponent("Camera") as Camera;
                 cameraCom.cullingMask = 1 << 10;
 
-                param0.Window.layer = 10;
-                UIPanel panel = param0.Window.GetComponent("UIPanel") as UIPanel;
+                window.Window.layer = 10;
+                UIPanel panel = window.Window.GetComponent("UIPanel") as UIPanel;
                 if (null != panel)
                 {
                     panel.depth = 1000;
                 }
 
-                param0.Init(OnEnterQuit, OnCancelEnterQuit, "Do you want to quit the game?");
+                window.Init(OnEnterQuit, OnCancelEnterQuit, "Do you want to quit the game?");
             }
         }
 

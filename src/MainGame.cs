@@ -9,7 +9,7 @@ public class MainGame
 
     State m_currentState = null;
     State m_nextState = null;
-    Dictionary<string, Func<State>> m_factroyMap = new Dictionary<string, Func<State>>();
+    Dictionary<string, Func<State>> m_factoryMap = new Dictionary<string, Func<State>>();
 
     public static MainGame Instance
     {
@@ -35,7 +35,7 @@ public class MainGame
 
         CryptoTools.GenerateRC4Key();
 
-        m_factroyMap.Add("StateStart", CreateState<StateStart>);
+        m_factoryMap.Add("StateStart", CreateState<StateStart>);
 
         this.TranslateTo("StateStart");
     }
@@ -210,7 +210,7 @@ public class MainGame
     public State TranslateTo(string stateName)
     {
         Func<State> func = null;
-        if(m_factroyMap.TryGetValue(stateName, out func))
+        if(m_factoryMap.TryGetValue(stateName, out func))
         {
             this.TranslateTo(func());
         }

@@ -48,8 +48,8 @@ public class ResMap
  	public void Load(byte[] bytes)
  	{
  		BinaryHelper reader = new BinaryHelper(bytes);
- 		int num = reader.ReadInt();
- 		for (int i = 0; i < num; i++)
+ 		int count = reader.ReadInt();
+ 		for (int i = 0; i < count; i++)
  		{
             string key = reader.ReadString();
  			ResInfo value = new ResInfo();
@@ -89,8 +89,7 @@ public class ResMap
             pair.Value.Write(writer);
         }
         // The stored version is the local save time in ticks.
-        Int64 ticks = DateTime.Now.Ticks;
-        writer.Write(ticks);
+        writer.Write(DateTime.Now.Ticks);
         using (FileStream fileStream = File.Create(filePath))
         {
             byte[] bytes = writer.GetBytes();

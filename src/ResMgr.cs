@@ -248,9 +248,7 @@ public class ResMgr
     public static string GetResPath(string filePath)
     {
         string pattern = "m_|_ZhaoHuan|_m|_b|_green|_purple|_op|_brown|_red|\\d";
-        string r = string.Empty;
-        string rex = Regex.Replace(filePath, pattern, r, RegexOptions.IgnoreCase);
-        return rex;
+        return Regex.Replace(filePath, pattern, string.Empty, RegexOptions.IgnoreCase);
     }
     
 	public static GameObject LoadPlayer(string prefabName)
@@ -350,14 +348,14 @@ public class ResMgr
         }
         return null;
     }
-    public static Material LoadMaterial(string textureName)
+    public static Material LoadMaterial(string materialName)
     {
         UnityEngine.Object go = null;
-        if (m_objMap.TryGetValue("Image/" + textureName, out go))
+        if (m_objMap.TryGetValue("Image/" + materialName, out go))
         {
             return go as Material;
         }
-		go = LoadRes("Image/", textureName);
+		go = LoadRes("Image/", materialName);
         if (go != null)
         {
             return go as Material;
@@ -432,7 +430,7 @@ public class ResMgr
 			using (FileStream fs = new FileStream ("Assets/Lua/" + fileName.Replace("\\", "/") + ".lua", FileMode.Open))
 			{
                 byte[] bytes = new byte[(int)fs.Length];
-                fs.Read(bytes, 0, (int)bytes.Length);
+                fs.Read(bytes, 0, bytes.Length);
                 fs.Close();
 				return Encoding.UTF8.GetString (bytes);
             }

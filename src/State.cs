@@ -112,7 +112,7 @@ public class State
 					displayProgress++;
 					if (window != null)
 					{
-						window.SetProgress((float)displayProgress / 100f);
+						window.SetProgress(displayProgress / 100f);
 					}
 					yield return new WaitForFixedUpdate();
 				}
@@ -127,7 +127,7 @@ public class State
 				displayProgress += step;
 				if (window != null)
 				{
-					window.SetProgress((float)displayProgress / 100f);
+					window.SetProgress(displayProgress / 100f);
 				}
 				yield return new WaitForFixedUpdate();
 			}

@@ -121,16 +121,16 @@ public class StateStart : State
 		UIMessageOk window = UIManager.Instance.ShowWindow("UIMessageOk") as UIMessageOk;
 		if (window != null)
 		{
-			GameObject gameObject = GameObject.Find("QuitGameCamera");
-			Camera component = gameObject.GetComponent("Camera") as Camera;
+			GameObject quitCamera = GameObject.Find("QuitGameCamera");
+			Camera camera = quitCamera.GetComponent("Camera") as Camera;
 			// Layer mask 1024 is bit 10, matching the layer the window is moved to, so the quit
 			// camera draws only this dialog.
-			component.cullingMask = 1024;
+			camera.cullingMask = 1024;
 			window.Window.layer = 10;
-			UIPanel uIPanel = window.Window.GetComponent("UIPanel") as UIPanel;
-			if (null != uIPanel)
+			UIPanel panel = window.Window.GetComponent("UIPanel") as UIPanel;
+			if (null != panel)
 			{
-				uIPanel.depth = 1000;
+				panel.depth = 1000;
 			}
 			window.Init(OnQuit, "Network interrupt. Please check your connection and try again!");
 		}
@@ -153,7 +153,7 @@ public class StateStart : State
 		while (!CalvotorEventCallBack.CheckVersionOK)
 		{
 			CalvotorEventCallBack.CheckVersion();
-			yield return MainGame.Instance.StartCoroutine(CalvotorEventCallBack.WaitForCheckVerison());
+			yield return MainGame.Instance.StartCoroutine(CalvotorEventCallBack.WaitForCheckVersion());
 			yield return new WaitForSeconds(1f);
 		}
 		GameVersionStatus status = CalvotorManager.Instance.InitGameVersion();
@@ -196,7 +196,7 @@ public class StateStart : State
 		while (!CalvotorEventCallBack.CheckVersionOK)
 		{
 			CalvotorEventCallBack.CheckVersion();
-			yield return MainGame.Instance.StartCoroutine(CalvotorEventCallBack.WaitForCheckVerison());
+			yield return MainGame.Instance.StartCoroutine(CalvotorEventCallBack.WaitForCheckVersion());
 			yield return new WaitForSeconds(1f);
 		}
 		CalvotorManager.Instance.InitGameVersion();
