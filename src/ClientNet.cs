@@ -111,12 +111,11 @@ public class ClientNet
         
     public void Send(LuaStringBuffer msgBytes, Int16 msgType)
     {
-        ENNetState receiveState = m_connect.Send(msgBytes.buffer, msgType);
+        m_connect.Send(msgBytes.buffer, msgType);
         if(msgType!=6093 &&
             msgType!=6092)
         {
-            MsgInfo t_info = new MsgInfo(msgType, 0, msgBytes.buffer);
-            m_msgCacheList.Add(t_info);
+            m_msgCacheList.Add(new MsgInfo(msgType, 0, msgBytes.buffer));
             if(netTimer != null)
                 netTimer.Call(LuaObj);
         }

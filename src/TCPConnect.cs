@@ -81,9 +81,7 @@ public class TCPConnect
 
         ChangeState(ENNetState.enNone);
 
-        IPAddress[] ips = Dns.GetHostAddresses(hostName);
-
-        foreach (IPAddress ip in ips)
+        foreach (IPAddress ip in Dns.GetHostAddresses(hostName))
         {
             if (ip.AddressFamily != AddressFamily.InterNetwork)
                 continue;
@@ -196,10 +194,10 @@ public class TCPConnect
 
 	private int OnReceiveData(byte[] buffer, int length)
 	{
-		short sParams = 0, sPackName = 0;
-		int iPackType = 0;
+		short packetLength = 0, msgType = 0;
+		int dispatcherID = 0;
         int iPointer = 0; //처리된 버퍼길이
-        byte[] m_Data = new byte[Packet.HeaderSize];
+        byte[] header = new byte[Packet.HeaderSize];
 
 
 		while (true)
@@ -207,20 +205,20 @@ public class TCPConnect
             if( (length - iPointer) < Packet.HeaderSize)   //처리할 수 있는 데이터가 정보길이보다 작을때 stop
                 break;
             
-            Array.Copy(buffer, iPointer, m_Data, 0, Packet.HeaderSize);
+            Array.Copy(buffer, iPointer, header, 0, Packet.HeaderSize);
         
             RC4Encrypt currentRecvRC4 = new RC4Encrypt(CryptoTools.m_recvRC4);
-            byte[] byMsg = CryptoTools.DecryptMessage(currentRecvRC4, m_Data);
+            byte[] plainHeader = CryptoTools.DecryptMessage(currentRecvRC4, header);
 
             //Deserialzie for message type
-            using (MemoryStream memory = new MemoryStream(byMsg, 0, byMsg.Length))
+            using (MemoryStream memory = new MemoryStream(plainHeader, 0, plainHeader.Length))
             using (BinaryReader br = new BinaryReader(memory))
             {
                 try
                 {
-                    sParams = br.ReadInt16();
-                    sPackName = br.ReadInt16();
-                    iPackType = br.ReadInt32();
+                    packetLength = br.ReadInt16();
+                    msgType = br.ReadInt16();
+                    dispatcherID = br.ReadInt32();
                 }
                 catch (Exception ex)
                 {
@@ -229,20 +227,20 @@ public class TCPConnect
             }
 
             //패킷 길이가 수신된 길이보다 클때 처리하지 않고 stop
-            if (length - iPointer < sParams)
+            if (length - iPointer < packetLength)
                 break;
 
             CryptoTools.m_recvRC4 = new RC4Encrypt(currentRecvRC4);
 
-            byte[] _msg = new byte[sParams - Packet.HeaderSize];
-            System.Array.Copy(buffer, iPointer + Packet.HeaderSize, _msg, 0, sParams - Packet.HeaderSize);
+            byte[] body = new byte[packetLength - Packet.HeaderSize];
+            System.Array.Copy(buffer, iPointer + Packet.HeaderSize, body, 0, packetLength - Packet.HeaderSize);
 
-            byte[] xPacket = CryptoTools.DecryptMessage(_msg);
+            byte[] msgBytes = CryptoTools.DecryptMessage(body);
 
-            MsgInfo packet = new MsgInfo(sPackName, iPackType, xPacket);
+            MsgInfo packet = new MsgInfo(msgType, dispatcherID, msgBytes);
 			if(OnReceiveDataCall != null) OnReceiveDataCall(packet);
 
-            iPointer = iPointer + sParams;
+            iPointer = iPointer + packetLength;
 		}			
 
         return iPointer;
@@ -264,10 +262,10 @@ public class TCPConnect
                 return NetState;
             }
 
-            Packet ms = new Packet((int)msgType);
-            ms.Writer.Write(msgBytes);
+            Packet packet = new Packet(msgType);
+            packet.Writer.Write(msgBytes);
 
-            byte[] byData = ms.ToArray();
+            byte[] byData = packet.ToArray();
 
             if (0 < msgType)
             {
@@ -301,7 +299,7 @@ public class TCPConnect
 				return;
 			}
 				
-			int count = socket.EndSend (rs);
+			socket.EndSend (rs);
 		}
 		catch(Exception ex)
 		{
