@@ -96,10 +96,10 @@ public class BattleEventCallback : MonoBehaviour
 		}
 		// The agent is enabled 0.1 s later rather than at once, giving the obstacle time to leave
 		// the navmesh first.
-		Invoke("agentcle", 0.1f);
+		Invoke("EnableAgent", 0.1f);
 	}
 
-	private void agentcle()
+	private void EnableAgent()
 	{
 		if (null == m_obstacle || !m_obstacle.enabled)
 		{
@@ -125,11 +125,11 @@ public class BattleEventCallback : MonoBehaviour
 			m_obstacle.enabled = true;
 		}
 		// The obstacle comes back on while the unit stands still and is turned off again 2 s later
-		// by obstacle().
-		Invoke("obstacle", 2f);
+		// by DisableObstacle().
+		Invoke("DisableObstacle", 2f);
 	}
 
-	private void obstacle()
+	private void DisableObstacle()
 	{
 		if (null != m_obstacle && m_obstacle.enabled)
 		{
@@ -150,11 +150,11 @@ public class BattleEventCallback : MonoBehaviour
 		}
 		// A live transform target is followed over a fixed point; MoveTargetPos is used only when
 		// no transform is set.
-		Vector3 vector = ((!(null != MoveTargetTrans)) ? MoveTargetPos : MoveTargetTrans.position);
+		Vector3 targetPos = ((!(null != MoveTargetTrans)) ? MoveTargetPos : MoveTargetTrans.position);
 		// Arrival is measured as travel from the start position: covered distance plus the stop
 		// distance must reach the start-to-target distance. Passing the target counts as arrival
 		// too.
-		if (Vector3.Distance(base.transform.position, m_startPos) + m_targetTransMinDis >= Vector3.Distance(vector, m_startPos))
+		if (Vector3.Distance(base.transform.position, m_startPos) + m_targetTransMinDis >= Vector3.Distance(targetPos, m_startPos))
 		{
 			IsMoving = false;
 			if (m_onArrival != null)
@@ -164,7 +164,7 @@ public class BattleEventCallback : MonoBehaviour
 		}
 		else if (null != m_agent && m_agent.enabled && base.gameObject.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("run"))
 		{
-			m_agent.SetDestination(vector);
+			m_agent.SetDestination(targetPos);
 		}
 	}
 
@@ -187,15 +187,15 @@ public class BattleEventCallback : MonoBehaviour
 
 	private static void GetMaterial(Transform parent, System.Collections.Generic.List<Material> materialList)
 	{
-		SkinnedMeshRenderer component = parent.GetComponent<SkinnedMeshRenderer>();
+		SkinnedMeshRenderer skinnedRenderer = parent.GetComponent<SkinnedMeshRenderer>();
 		// Each material is added once, even when several renderers share it.
-		if (null != component && !materialList.Contains(component.material))
+		if (null != skinnedRenderer && !materialList.Contains(skinnedRenderer.material))
 		{
-			materialList.Add(component.material);
+			materialList.Add(skinnedRenderer.material);
 		}
-		foreach (Transform item in parent)
+		foreach (Transform child in parent)
 		{
-			GetMaterial(item, materialList);
+			GetMaterial(child, materialList);
 		}
 	}
 
@@ -298,11 +298,11 @@ public class BattleEventCallback : MonoBehaviour
 
 	private void OnDirectEffect(GameObject effectPrefab)
 	{
-		GameObject gameObject = Object.Instantiate(effectPrefab) as GameObject;
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.rotation = base.transform.rotation;
-		gameObject.transform.localScale = Vector3.one;
+		GameObject effect = Object.Instantiate(effectPrefab) as GameObject;
+		effect.transform.parent = base.transform.parent;
+		effect.transform.localPosition = Vector3.zero;
+		effect.transform.rotation = base.transform.rotation;
+		effect.transform.localScale = Vector3.one;
 	}
 
 	public void SetOnLaunch(LuaFunction func)

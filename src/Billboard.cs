@@ -67,13 +67,13 @@ public class Billboard
 		Target = target;
 		// When the prefab fails to load, the billboard is disabled, and BillboardManager destroys
 		// and removes it on the next OnLateUpdate.
-		GameObject gameObject = ResMgr.LoadUI(prefabName);
-		if (null == gameObject)
+		GameObject prefab = ResMgr.LoadUI(prefabName);
+		if (null == prefab)
 		{
 			IsEnable = false;
 			return;
 		}
-		Board = Object.Instantiate(gameObject) as GameObject;
+		Board = Object.Instantiate(prefab) as GameObject;
 		Board.transform.parent = GameObject.Find("UI Root").transform;
 		Board.transform.localScale = Vector3.one;
 		Reposition();
@@ -89,7 +89,7 @@ public class Billboard
 		Vector3 position = Vector3.one;
 		// Integer Random.Range(-1, 1) excludes the upper bound, so the offset is -1 or 0. It is
 		// applied when m_random is true.
-		position = ((m_random) ? new Vector3(Follow.transform.position.x, Follow.transform.position.y + (float)Random.Range(-1, 1), Follow.transform.position.z) : Follow.transform.position);
+		position = ((m_random) ? new Vector3(Follow.transform.position.x, Follow.transform.position.y + Random.Range(-1, 1), Follow.transform.position.z) : Follow.transform.position);
 		position = Camera.main.WorldToScreenPoint(position);
 		// The world point goes to screen space through the main camera, then back to world space
 		// through the NGUI camera. z is set to 0 to keep the label on the UI plane.

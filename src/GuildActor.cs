@@ -20,7 +20,7 @@ public class GuildActor : MonoBehaviour
 
 	private int currentState;
 
-	private float SWITCH_TIME_BACKUP;
+	private float lastSwitchTime;
 
 	private float _distance;
 
@@ -34,7 +34,7 @@ public class GuildActor : MonoBehaviour
 
 	private Vector3 targetPos;
 
-	private int y;
+	private int randomIndex;
 
 	private float radius;
 
@@ -42,7 +42,7 @@ public class GuildActor : MonoBehaviour
 
 	private void Start()
 	{
-		currentState = 0;
+		currentState = STATE_IDLE;
 		animator = GetComponent<Animator>();
 		m_agent = GetComponent<NavMeshAgent>();
 		m_obstacle = GetComponent<NavMeshObstacle>();
@@ -53,7 +53,7 @@ public class GuildActor : MonoBehaviour
 		scenePosArray[0] = new Vector3(4f, base.transform.position.y, 0f);
 		scenePosArray[1] = new Vector3(-5f, base.transform.position.y, 0f);
 		// z is either -4.5 or 4.5, chosen once per actor.
-		scenePosArray[2] = new Vector3(-13.8f, base.transform.position.y, (float)(Random.Range(0, 2) * 2 - 1) * 4.5f);
+		scenePosArray[2] = new Vector3(-13.8f, base.transform.position.y, (Random.Range(0, 2) * 2 - 1) * 4.5f);
 		scenePosArray[3] = new Vector3(-20f, base.transform.position.y, 0f);
 		scenePosArray[4] = new Vector3(-31f, base.transform.position.y, 0f);
 		targetPos = GetRandomPos();
@@ -69,7 +69,7 @@ public class GuildActor : MonoBehaviour
 			if (Vector3.Distance(base.transform.position, targetPos) <= 1f + radius)
 			{
 				needMove = false;
-				currentState = 0;
+				currentState = STATE_IDLE;
 				animator.SetInteger("Action", 0);
 				return;
 			}
@@ -78,41 +78,41 @@ public class GuildActor : MonoBehaviour
 				m_agent.SetDestination(targetPos);
 			}
 		}
-		else if (Time.time - SWITCH_TIME_BACKUP >= 10f)
+		else if (Time.time - lastSwitchTime >= STATE_SWITCH_TIME)
 		{
-			SWITCH_TIME_BACKUP = Time.time;
+			lastSwitchTime = Time.time;
 			// Each outcome has one chance in three: 0 means idle, 1 means relax, 2 means run to a
 			// new random position.
-			int num = Random.Range(0, 3);
-			if (num == 0)
+			int choice = Random.Range(0, 3);
+			if (choice == STATE_IDLE)
 			{
 				animator.SetInteger("Action", 0);
-				currentState = 0;
+				currentState = STATE_IDLE;
 				needMove = false;
 			}
-			else if (num == 1)
+			else if (choice == STATE_RELAX)
 			{
 				animator.SetInteger("Action", 1);
-				currentState = 1;
+				currentState = STATE_RELAX;
 				needMove = false;
 			}
 			else
 			{
 				targetPos = GetRandomPos();
-				currentState = 2;
+				currentState = STATE_RUN;
 			}
 		}
 		// needMove follows currentState, so a run choice starts moving on this same step; arrival
 		// returns the actor to idle until a new choice is made.
 		switch (currentState)
 		{
-		case 0:
+		case STATE_IDLE:
 			needMove = false;
 			break;
-		case 1:
+		case STATE_RELAX:
 			needMove = false;
 			break;
-		case 2:
+		case STATE_RUN:
 			needMove = true;
 			break;
 		}
@@ -120,7 +120,7 @@ public class GuildActor : MonoBehaviour
 
 	private Vector3 GetRandomPos()
 	{
-		y = Random.Range(0, 5);
-		return scenePosArray[y];
+		randomIndex = Random.Range(0, 5);
+		return scenePosArray[randomIndex];
 	}
 }

@@ -51,39 +51,39 @@ public class GuildActorWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_STATE_IDLE(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 0);
+		LuaScriptMgr.Push(L, GuildActor.STATE_IDLE);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_STATE_RELAX(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 1);
+		LuaScriptMgr.Push(L, GuildActor.STATE_RELAX);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_STATE_RUN(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 2);
+		LuaScriptMgr.Push(L, GuildActor.STATE_RUN);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_STATE_SWITCH_TIME(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 10);
+		LuaScriptMgr.Push(L, GuildActor.STATE_SWITCH_TIME);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_scenePosArray(IntPtr L)
 	{
-        object obj = LuaScriptMgr.GetLuaObject(L, 1);
-        GuildActor obj1 = (GuildActor)obj;
+        object o = LuaScriptMgr.GetLuaObject(L, 1);
+        GuildActor obj = (GuildActor)o;
         // A table at index 1 means the field was read on the class table rather than an instance;
         // anything else is reported as nil.
-        if (obj1 == null)
+        if (obj == null)
         {
             LuaTypes types = LuaDLL.lua_type(L, 1);
             if (types == LuaTypes.LUA_TTABLE)
@@ -95,16 +95,16 @@ public class GuildActorWrap
                 LuaDLL.luaL_error(L, "attempt to index scenePosArray on a nil value");
             }
         }
-        LuaScriptMgr.PushArray(L, obj1.scenePosArray);
+        LuaScriptMgr.PushArray(L, obj.scenePosArray);
         return 1;
     }
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_scenePosArray(IntPtr L)
 	{
-        object obj = LuaScriptMgr.GetLuaObject(L, 1);
-        GuildActor obj1 = (GuildActor)obj;
-        if (obj1 == null)
+        object o = LuaScriptMgr.GetLuaObject(L, 1);
+        GuildActor obj = (GuildActor)o;
+        if (obj == null)
         {
             LuaTypes types = LuaDLL.lua_type(L, 1);
             if (types == LuaTypes.LUA_TTABLE)
@@ -118,7 +118,7 @@ public class GuildActorWrap
         }
         // The new value is at stack index 3 because a field write passes the object, the key, then
         // the value.
-        obj1.scenePosArray = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 3);
+        obj.scenePosArray = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 3);
         return 0;
     }
 
@@ -126,11 +126,11 @@ public class GuildActorWrap
 	private static int Lua_Eq(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-        UnityEngine.Object obj = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+        UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
         UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
         // UnityEngine.Object's overloaded == is used, so Unity's own equality rules decide the
         // result.
-        bool o = obj == obj2;
+        bool o = obj1 == obj2;
         LuaScriptMgr.Push(L, o);
         return 1;
     }
