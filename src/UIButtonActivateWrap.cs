@@ -37,9 +37,9 @@ public class UIButtonActivateWrap {
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_target(System.IntPtr L) {
 		object o = LuaScriptMgr.GetLuaObject(L, 1);
-		UIButtonActivate v = (UIButtonActivate)o;
+		UIButtonActivate obj = (UIButtonActivate)o;
 
-		if (v == null) {
+		if (obj == null) {
 			LuaInterface.LuaTypes types = LuaInterface.LuaDLL.lua_type(L, 1);
 
 			if (types == LuaInterface.LuaTypes.LUA_TTABLE) {
@@ -51,16 +51,16 @@ public class UIButtonActivateWrap {
 			}
 		}
 
-		LuaScriptMgr.Push(L, v.target);
+		LuaScriptMgr.Push(L, obj.target);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_state(System.IntPtr L) {
 		object o = LuaScriptMgr.GetLuaObject(L, 1);
-		UIButtonActivate v = (UIButtonActivate)o;
+		UIButtonActivate obj = (UIButtonActivate)o;
 
-		if (v == null) {
+		if (obj == null) {
 			LuaInterface.LuaTypes types = LuaInterface.LuaDLL.lua_type(L, 1);
 
 			if (types == LuaInterface.LuaTypes.LUA_TTABLE) {
@@ -70,16 +70,16 @@ public class UIButtonActivateWrap {
 			}
 		}
 
-		LuaScriptMgr.Push(L, v.state);
+		LuaScriptMgr.Push(L, obj.state);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int set_target(System.IntPtr L) {
 		object o = LuaScriptMgr.GetLuaObject(L, 1);
-		UIButtonActivate v = (UIButtonActivate)o;
+		UIButtonActivate obj = (UIButtonActivate)o;
 
-		if (v == null) {
+		if (obj == null) {
 			LuaInterface.LuaTypes types = LuaInterface.LuaDLL.lua_type(L, 1);
 
 			if (types == LuaInterface.LuaTypes.LUA_TTABLE) {
@@ -91,16 +91,16 @@ public class UIButtonActivateWrap {
 
 		// Setters are called as __newindex(object, key, value), so the new value sits at stack
 		// index 3, not 2.
-		v.target = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 3, typeof(UnityEngine.GameObject));
+		obj.target = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 3, typeof(UnityEngine.GameObject));
 		return 0;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int set_state(System.IntPtr L) {
 		object o = LuaScriptMgr.GetLuaObject(L, 1);
-		UIButtonActivate v = (UIButtonActivate)o;
+		UIButtonActivate obj = (UIButtonActivate)o;
 
-		if (v == null) {
+		if (obj == null) {
 			LuaInterface.LuaTypes types = LuaInterface.LuaDLL.lua_type(L, 1);
 
 			if (types == LuaInterface.LuaTypes.LUA_TTABLE) {
@@ -111,7 +111,7 @@ public class UIButtonActivateWrap {
 		}
 
 		// The value is read from index 3, for the same reason as in set_target.
-		v.state = LuaScriptMgr.GetBoolean(L, 3);
+		obj.state = LuaScriptMgr.GetBoolean(L, 3);
 		return 0;
 	}
 

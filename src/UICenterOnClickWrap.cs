@@ -8,14 +8,14 @@ public class UICenterOnClickWrap
 
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("New", new LuaCSFunction(UICenterOnClickWrap._CreateUICenterOnClick)),
 			new LuaMethod("GetClassType", new LuaCSFunction(UICenterOnClickWrap.GetClassType)),
 			new LuaMethod("__eq", new LuaCSFunction(UICenterOnClickWrap.Lua_Eq))
 		};
-		LuaField[] array2 = new LuaField[0];
-		LuaScriptMgr.RegisterLib(L, "UICenterOnClick", typeof(UICenterOnClick), array, array2, typeof(MonoBehaviour));
+		LuaField[] fields = new LuaField[0];
+		LuaScriptMgr.RegisterLib(L, "UICenterOnClick", typeof(UICenterOnClick), regs, fields, typeof(MonoBehaviour));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -40,10 +40,10 @@ public class UICenterOnClickWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		// Non-Unity values become null here, so two of them compare equal; Unity's == also counts
 		// a destroyed object as null.
-		UnityEngine.Object x = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object y = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool b = x == y;
-		LuaScriptMgr.Push(L, b);
+		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		bool o = obj1 == obj2;
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
 }

@@ -7,21 +7,21 @@ public class UIConnectWrap
 
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("New", new LuaCSFunction(UIConnectWrap._CreateUIConnect)),
 			new LuaMethod("GetClassType", new LuaCSFunction(UIConnectWrap.GetClassType))
 		};
-		LuaField[] array2 = new LuaField[0];
-		LuaScriptMgr.RegisterLib(L, "UIConnect", typeof(UIConnect), array, array2, typeof(UIWindow));
+		LuaField[] fields = new LuaField[0];
+		LuaScriptMgr.RegisterLib(L, "UIConnect", typeof(UIConnect), regs, fields, typeof(UIWindow));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateUIConnect(IntPtr L)
 	{
 		// Only a call with no arguments builds a UIConnect; anything else raises a Lua error.
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 0)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 0)
 		{
 			UIConnect obj = new UIConnect();
 			LuaScriptMgr.PushObject(L, obj);

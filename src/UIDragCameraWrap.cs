@@ -8,17 +8,17 @@ public class UIDragCameraWrap
 
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("New", new LuaCSFunction(UIDragCameraWrap._CreateUIDragCamera)),
 			new LuaMethod("GetClassType", new LuaCSFunction(UIDragCameraWrap.GetClassType)),
 			new LuaMethod("__eq", new LuaCSFunction(UIDragCameraWrap.Lua_Eq))
 		};
-		LuaField[] array2 = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("draggableCamera", new LuaCSFunction(UIDragCameraWrap.get_draggableCamera), new LuaCSFunction(UIDragCameraWrap.set_draggableCamera))
 		};
-		LuaScriptMgr.RegisterLib(L, "UIDragCamera", typeof(UIDragCamera), array, array2, typeof(MonoBehaviour));
+		LuaScriptMgr.RegisterLib(L, "UIDragCamera", typeof(UIDragCamera), regs, fields, typeof(MonoBehaviour));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -39,14 +39,14 @@ public class UIDragCameraWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_draggableCamera(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UIDragCamera uIDragCamera = (UIDragCamera)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UIDragCamera obj = (UIDragCamera)o;
 		// A null self means either an unknown field on a Lua table or indexing nil. luaL_error
 		// does not return, so the Push below runs only with a real component.
-		if (uIDragCamera == null)
+		if (obj == null)
 		{
-			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			if (luaTypes == LuaTypes.LUA_TTABLE)
+			LuaTypes types = LuaDLL.lua_type(L, 1);
+			if (types == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name draggableCamera");
 			}
@@ -55,19 +55,19 @@ public class UIDragCameraWrap
 				LuaDLL.luaL_error(L, "attempt to index draggableCamera on a nil value");
 			}
 		}
-		LuaScriptMgr.Push(L, uIDragCamera.draggableCamera);
+		LuaScriptMgr.Push(L, obj.draggableCamera);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_draggableCamera(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UIDragCamera uIDragCamera = (UIDragCamera)obj;
-		if (uIDragCamera == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UIDragCamera obj = (UIDragCamera)o;
+		if (obj == null)
 		{
-			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			if (luaTypes == LuaTypes.LUA_TTABLE)
+			LuaTypes types = LuaDLL.lua_type(L, 1);
+			if (types == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name draggableCamera");
 			}
@@ -77,7 +77,7 @@ public class UIDragCameraWrap
 			}
 		}
 		// Field assignment arrives as object, key, value, so the new value is at index 3, not 2.
-		uIDragCamera.draggableCamera = (UIDraggableCamera)LuaScriptMgr.GetUnityObject(L, 3, typeof(UIDraggableCamera));
+		obj.draggableCamera = (UIDraggableCamera)LuaScriptMgr.GetUnityObject(L, 3, typeof(UIDraggableCamera));
 		return 0;
 	}
 
@@ -87,10 +87,10 @@ public class UIDragCameraWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		// Non-Unity values become null, so two of them compare equal; a destroyed object also
 		// equals null under Unity's ==.
-		UnityEngine.Object x = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object y = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool b = x == y;
-		LuaScriptMgr.Push(L, b);
+		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		bool o = obj1 == obj2;
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
 }

@@ -8,17 +8,17 @@ public class UIDragDropContainerWrap
 
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("New", new LuaCSFunction(UIDragDropContainerWrap._CreateUIDragDropContainer)),
 			new LuaMethod("GetClassType", new LuaCSFunction(UIDragDropContainerWrap.GetClassType)),
 			new LuaMethod("__eq", new LuaCSFunction(UIDragDropContainerWrap.Lua_Eq))
 		};
-		LuaField[] array2 = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("reparentTarget", new LuaCSFunction(UIDragDropContainerWrap.get_reparentTarget), new LuaCSFunction(UIDragDropContainerWrap.set_reparentTarget))
 		};
-		LuaScriptMgr.RegisterLib(L, "UIDragDropContainer", typeof(UIDragDropContainer), array, array2, typeof(MonoBehaviour));
+		LuaScriptMgr.RegisterLib(L, "UIDragDropContainer", typeof(UIDragDropContainer), regs, fields, typeof(MonoBehaviour));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -39,14 +39,14 @@ public class UIDragDropContainerWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_reparentTarget(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UIDragDropContainer uIDragDropContainer = (UIDragDropContainer)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UIDragDropContainer obj = (UIDragDropContainer)o;
 		// A table self means the name is not a member; anything else means nil was indexed.
 		// luaL_error does not return, so the read below never sees null.
-		if (uIDragDropContainer == null)
+		if (obj == null)
 		{
-			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			if (luaTypes == LuaTypes.LUA_TTABLE)
+			LuaTypes types = LuaDLL.lua_type(L, 1);
+			if (types == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name reparentTarget");
 			}
@@ -55,19 +55,19 @@ public class UIDragDropContainerWrap
 				LuaDLL.luaL_error(L, "attempt to index reparentTarget on a nil value");
 			}
 		}
-		LuaScriptMgr.Push(L, uIDragDropContainer.reparentTarget);
+		LuaScriptMgr.Push(L, obj.reparentTarget);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_reparentTarget(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UIDragDropContainer uIDragDropContainer = (UIDragDropContainer)obj;
-		if (uIDragDropContainer == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UIDragDropContainer obj = (UIDragDropContainer)o;
+		if (obj == null)
 		{
-			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			if (luaTypes == LuaTypes.LUA_TTABLE)
+			LuaTypes types = LuaDLL.lua_type(L, 1);
+			if (types == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name reparentTarget");
 			}
@@ -77,7 +77,7 @@ public class UIDragDropContainerWrap
 			}
 		}
 		// The value sits at index 3 because field assignment passes object, key and value.
-		uIDragDropContainer.reparentTarget = (Transform)LuaScriptMgr.GetUnityObject(L, 3, typeof(Transform));
+		obj.reparentTarget = (Transform)LuaScriptMgr.GetUnityObject(L, 3, typeof(Transform));
 		return 0;
 	}
 
@@ -87,10 +87,10 @@ public class UIDragDropContainerWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		// Both sides go through UnityEngine.Object ==, so non-Unity values and destroyed objects
 		// all count as null.
-		UnityEngine.Object x = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object y = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool b = x == y;
-		LuaScriptMgr.Push(L, b);
+		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		bool o = obj1 == obj2;
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
 }

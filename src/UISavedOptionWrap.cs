@@ -51,10 +51,10 @@ public class UISavedOptionWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_keyName(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UISavedOption v = (UISavedOption)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UISavedOption obj = (UISavedOption)o;
 
-		if (v == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -70,17 +70,17 @@ public class UISavedOptionWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, v.keyName);
+		LuaScriptMgr.Push(L, obj.keyName);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_keyName(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UISavedOption v = (UISavedOption)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UISavedOption obj = (UISavedOption)o;
 
-		if (v == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -95,7 +95,7 @@ public class UISavedOptionWrap
 		}
 
 		// Lua's __newindex passes (object, key, value), so the new value is argument 3.
-		v.keyName = LuaScriptMgr.GetString(L, 3);
+		obj.keyName = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
 

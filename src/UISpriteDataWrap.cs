@@ -34,7 +34,7 @@ public class UISpriteDataWrap
     }
 
     private static LuaField[] RegisterFields() {
-        LuaField[] regs = new LuaField[]{
+        LuaField[] fields = new LuaField[]{
             new LuaField("name", get_name, set_name),
             new LuaField("x", get_x, set_x),
             new LuaField("y", get_y, set_y),
@@ -52,7 +52,7 @@ public class UISpriteDataWrap
             new LuaField("hasPadding", get_hasPadding, null),
         };
 
-        return regs;
+        return fields;
     }
 
     /// <summary>
