@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// The platform SDK (job 9) through CalvotorManager.Instance, as StateStart and the Lua scripts use
+// The platform SDK through CalvotorManager.Instance, as StateStart and the Lua scripts use
 // it, with the native stand-in libaonesdk.so and Assets/Resources/SDKConfig.txt.
 public class SdkTests
 {
